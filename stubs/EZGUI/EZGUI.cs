@@ -41,21 +41,17 @@ public class UIStateToggleBtn : AutoSpriteControlBase
 /// <summary>Its child objects are the panels: one is shown at a time.</summary>
 public class UIPanelManager : MonoBehaviour
 {
-	GameObject m_Current;
-
 	public void BringIn(string panelName)
 	{
 		Transform panel = transform.Find(panelName);
 		if (panel == null) { Debug.LogWarning("UIPanelManager: no panel " + panelName); return; }
-		if (m_Current != null && m_Current != panel.gameObject) m_Current.SetActive(false);
-		m_Current = panel.gameObject;
-		m_Current.SetActive(true);
+		Dismiss();
+		panel.gameObject.SetActive(true);
 	}
 
 	public void Dismiss()
 	{
-		if (m_Current != null) m_Current.SetActive(false);
-		m_Current = null;
+		for (int i = 0; i < transform.childCount; i++) transform.GetChild(i).gameObject.SetActive(false);
 	}
 }
 

@@ -33,7 +33,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object, call and input: a new start.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in s_Objects) Kill(go);
+			foreach (GameObject go in s_Objects.ToArray()) Kill(go);
 			s_Objects.Clear(); s_Dead.Clear(); s_Invokes.Clear(); s_Posted.Clear(); s_Contacts.Clear(); s_Levels.Clear();
 			s_NextLevel = null; s_Building = 0; Frame = 0; ExceptionCount = 0; QuitRequested = false;
 			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0; Time.timeScale = 1;
@@ -368,7 +368,7 @@ namespace UnityEngine
 		{
 			if (t.IsArray) return true;
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return true;
-			return t.IsPrimitive || t.IsEnum || t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsSerializable;
+			return t.IsPrimitive || t.IsEnum || t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
 		static object MapValue(object v, Dictionary<object, object> map)
