@@ -19,6 +19,8 @@ namespace Host
 			UnityEngine.Random.seed = seed;
 			Engine.RegisterLevel("boot", Boot.Build);
 			Engine.RegisterLevel("MainMenu", MainMenuLevel.Build);
+			Engine.RegisterLevel("Battle", BattleLevel.Build);
+			Engine.RegisterLevel("Result", ResultLevel.Build);
 			Engine.LoadLevel("boot");
 			Frames(2);
 		}

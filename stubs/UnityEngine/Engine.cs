@@ -342,7 +342,7 @@ namespace UnityEngine
 			foreach (Component c in src.m_Components)
 			{
 				if (c is Transform || c.m_Destroyed) continue;
-				Component n = (Component)Activator.CreateInstance(c.GetType());
+				Component n = (Component)Activator.CreateInstance(c.GetType(), true);
 				n.gameObject = go;
 				go.m_Components.Add(n);
 				map[c] = n;

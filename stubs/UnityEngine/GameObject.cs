@@ -57,7 +57,7 @@ namespace UnityEngine
 
 		public Component AddComponent(Type componentType)
 		{
-			Component c = (Component)Activator.CreateInstance(componentType);
+			Component c = (Component)Activator.CreateInstance(componentType, true);
 			c.gameObject = this;
 			m_Components.Add(c);
 			Engine.Added(c);

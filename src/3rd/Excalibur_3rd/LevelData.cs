@@ -133,7 +133,7 @@ public class LevelStaticData
     if (time == 1) {
       bossIndex = subLevel - 1; // 100~800这五个关数,要么刷1个小Boss,,,小Boss索引: bossIndex 临界值 0~7
       addTime = bossTypes[bossIndex];
-      m_LevelInfo.m_SpawnInfo[0] = new SpawnInfo(0);//target
+      m_LevelInfo.m_SpawnInfo[0] = new SpawnInfo(1);//target
       m_LevelInfo.m_SpawnInfo[0].m_EnemyCount = 1;
       m_LevelInfo.m_SpawnInfo[0].m_Type = addTime;
     }

@@ -589,7 +589,7 @@ public class EnemyManager : MonoBehaviour {
 
     void CreateEnemy(int HNum, int VNum, EnemyInfo InEnemyInfo, int Type)
     {
-        int enemyIndex = (int)InEnemyInfo.m_EnemyType;
+        int enemyIndex = Type;
         if (enemyIndex < 0)
         {
             Debug.LogError("EnemyIndex out of range at CreateEnemy. EnemyIndex:" + enemyIndex);
@@ -617,15 +617,15 @@ public class EnemyManager : MonoBehaviour {
             }
             else if (enemyIndex == EnemyIndex.YUANSHIREN)
             {
-                EnemyTypeName = "EnemyFeiLong(Clone)";
+                EnemyTypeName = "EnemyTouShiYuanShiRen1(Clone)";
             }
             else if (enemyIndex == EnemyIndex.FEILONG)
             {
-                EnemyTypeName = "EnemyXingXing(Clone)";
+                EnemyTypeName = "EnemyFeiLong(Clone)";
             }
             else if (enemyIndex == EnemyIndex.BEAR)
             {
-                EnemyTypeName = "EnemyTouShiYuanShiRen1(Clone)";
+                EnemyTypeName = "EnemyXingXing(Clone)";
             }
             else if (enemyIndex == EnemyIndex.DOCTOR)
             {

@@ -114,6 +114,7 @@ public class EnemyBase : MonoBehaviour
     public void Relogic()
     {
         CriticalTimeCounter = 0;
+        m_bDead = false;
         JiTuiTime = GameRunningData.m_pIns.JiTuiTime;
         JiTuiMoveSpeed = GameRunningData.m_pIns.JiTuiMoveSpeed;
         bJiTui = false;

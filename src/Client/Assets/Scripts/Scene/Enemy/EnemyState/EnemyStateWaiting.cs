@@ -25,12 +25,16 @@ public class EnemyStateWaiting : EnemyStateBase
 	
 	public override void ProcessLogic()
 	{
-		
+		if( m_Enemy.m_CurrentBattleInfo != null )
+		{
+			m_Enemy.BeAttack();
+			m_Enemy.m_CurrentBattleInfo = null;
+		}
 		m_CurrentWaitingTime += Time.deltaTime;
 
-		if( m_Enemy.m_WaitingTime > 0.001f &&  m_CurrentWaitingTime > m_Enemy.m_WaitingTime )
+		if( m_Enemy.m_WaitingTime > 0.001f &&  m_CurrentWaitingTime > m_Enemy.m_WaitingTime && m_Enemy.m_HP > 0 )
 		{
-			m_CurrentWaitingTime = 0;	
+			m_Enemy.ChangeState(ENEMY_STATE.ENEMY_ATTACK);
 		}
 	}
 	
