@@ -12,6 +12,7 @@ namespace Host
 			ResultManager result = Script<ResultManager>("ResultManager");
 			result.GameUIManager = ui.gameObject;
 			result.ResultUI = Obj("ResultUI", result.gameObject);
+			result.EXP_AddRate = 1;
 			Wire(result, result.ResultUI);
 			result.ResultUI.SetActiveRecursively(false);
 			ui.LodingGroup = Obj("LodingGroup", ui.gameObject);
