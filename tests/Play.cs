@@ -1,6 +1,7 @@
 // Drives the game through the start, as a player does, with a save of its own.
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Host;
 using UnityEngine;
@@ -41,5 +42,41 @@ namespace Tests
 			Assert.Equal(0, Engine.ExceptionCount);
 			File.Delete(m_Save);
 		}
+	}
+
+	/// <summary>A player in a stage.</summary>
+	public abstract class Stage : Play
+	{
+		/// <summary>A save past the tutorial at the given stage, and the stage entered.</summary>
+		protected void EnterStage(int level, int strength = 1, int exp = 0)
+		{
+			Start();
+			SetPref("CurrentEXP", exp);
+			SetPref("Tutorial", 0);
+			SetPref("Level", level);
+			SetPref("Talent_01_Strength_Level", strength);
+			Game.Frames(1);
+			Restart();
+			Game.Press("UIController", "TalentPlay");
+			Game.Frames(2);
+			Assert.Equal("Battle", Game.Level);
+		}
+
+		/// <summary>The player holds a finger on the nearest enemy, again and again.</summary>
+		protected void Defend(float seconds, System.Func<GameObject, bool> aimAt = null, System.Func<GameObject, bool> later = null)
+		{
+			for (float t = 0; t < seconds && Game.Level == "Battle"; t += 0.5f)
+			{
+				GameObject target = GameObject.FindGameObjectsWithTag("Enemy")
+					.Where(e => e.transform.position.x > -300 && e.transform.position.x < 480 && (aimAt == null || aimAt(e)))
+					.OrderBy(e => later != null && later(e)).ThenBy(e => e.transform.position.x).FirstOrDefault();
+				if (target == null) { Game.Wait(0.5f); continue; }
+				Vector3 p = target.transform.position;
+				Game.Hold(p.x + 480 - 20, p.y + 320, 0.5f);
+			}
+		}
+
+		protected static Fence TheFence { get { return GameObject.Find("Fence").GetComponent<Fence>(); } }
+
 	}
 }

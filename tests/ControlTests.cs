@@ -1,0 +1,88 @@
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class ControlTests : Stage
+	{
+		void Cast(string skill, float x, float y)
+		{
+			Game.Press("SkillManager", skill);
+			Game.Hold(x + 480, y + 320, 0.3f);
+		}
+
+		[Fact]
+		public void AFireSpellHurtsTheGroupLowersTheManaAndWaitsForItsCooldown()
+		{
+			EnterStage(1);
+			Game.Wait(14);
+			int killed = GameRunningData.m_pIns.m_Killed;
+			GameObject target = GameObject.FindGameObjectsWithTag("Enemy")[0];
+			Cast("InvokeSkill_01", target.transform.position.x, target.transform.position.y);
+			Game.Wait(2);
+			Assert.True(GameRunningData.m_pIns.m_Killed > killed);
+			Assert.InRange(TheFence.m_MP, TheFence.m_BaseMP - 30, TheFence.m_BaseMP - 25);
+			Assert.Equal(1, Pref("FireUsed"));
+			int mana = TheFence.m_MP;
+			Cast("InvokeSkill_01", 0, 0);
+			Game.Wait(0.5f);
+			Assert.True(TheFence.m_MP >= mana);
+			Game.Wait(8);
+			Assert.Contains("CD", AudioSource.Played);
+		}
+
+		[Fact]
+		public void WithTooLittleManaNothingIsCast()
+		{
+			EnterStage(1);
+			Game.Wait(3);
+			TheFence.m_MP = 10;
+			Cast("InvokeSkill_01", 0, 0);
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal(0, Pref("FireUsed"));
+			Assert.True(GameRunningData.m_pIns.bSpellSkill == false);
+		}
+
+		[Fact]
+		public void AGemRaisesTheManaAndAtFullManaNoneIsSpent()
+		{
+			EnterStage(1);
+			SetPref("Gems", 3);
+			Game.Press("UIController", "Invoke_UseGem");
+			Assert.Equal(3, Pref("Gems"));
+			TheFence.m_MP = 20;
+			Game.Press("UIController", "Invoke_UseGem");
+			Assert.Equal(2, Pref("Gems"));
+			Assert.Equal(1, Pref("MeatUsed"));
+			Assert.True(TheFence.m_MP > 70);
+		}
+
+		[Fact]
+		public void GameSpeedDoublesAndSwapsItsIcons()
+		{
+			EnterStage(1);
+			Game.Press("BattleUIManager", "Invoke_GameSpeed");
+			Assert.Equal(2f, Time.timeScale);
+			Assert.True(Shows("GameSpeed_02"));
+			Assert.False(Shows("GameSpeed_01"));
+			Game.Press("BattleUIManager", "Invoke_GameSpeed");
+			Assert.Equal(1f, Time.timeScale);
+		}
+
+		[Fact]
+		public void PauseStopsEverythingAndResumeGoesOn()
+		{
+			EnterStage(1);
+			Game.Wait(5);
+			Game.Press("UIController", "Invoke_Option");
+			Assert.Equal(0f, Time.timeScale);
+			Assert.True(Shows("PauseUI"));
+			float x = GameObject.FindGameObjectsWithTag("Enemy")[0].transform.position.x;
+			Game.Frames(30);
+			Assert.Equal(x, GameObject.FindGameObjectsWithTag("Enemy")[0].transform.position.x);
+			Game.Key("o");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.False(Shows("PauseUI"));
+		}
+	}
+}
