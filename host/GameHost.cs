@@ -70,7 +70,8 @@ namespace Host
 			Engine.Step();
 		}
 
-		/// <summary>What a UI button does: the method on the scripts of the active object of that name.</summary>
+		/// <summary>What a UI button does the moment the finger touches it: the method on the scripts of the
+		/// active object of that name. The frames run with the next command.</summary>
 		public bool Press(string objectName, string method, string arg = null)
 		{
 			GameObject go = GameObject.Find(objectName);
@@ -79,7 +80,6 @@ namespace Host
 			else if (int.TryParse(arg, out int i)) go.SendMessage(method, i);
 			else if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) go.SendMessage(method, f);
 			else go.SendMessage(method, arg);
-			Engine.Step();
 			return true;
 		}
 

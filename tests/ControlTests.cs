@@ -84,5 +84,45 @@ namespace Tests
 			Assert.Equal(1f, Time.timeScale);
 			Assert.False(Shows("PauseUI"));
 		}
+	
+		EnemyBase Walking()
+		{
+			foreach (GameObject e in GameObject.FindGameObjectsWithTag("Enemy"))
+			{
+				EnemyBase enemy = e.GetComponent<EnemyBase>();
+				if (enemy.m_CurrentState == ENEMY_STATE.ENEMY_MOVE && e.transform.position.x > 0 && e.transform.position.x < 400) return enemy;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void IceSlowsAndWindStopsTheEnemiesInRangeForTheirTimes()
+		{
+			EnterStage(20);
+			SetPref("CurrentMagicEquip_Ice", 0);
+			SetPref("CurrentMagicEquip_Thunder", 0);
+			Game.Press("SkillManager", "Init");
+			Game.Wait(12);
+			EnemyBase enemy = Walking();
+			Cast("InvokeSkill_02", enemy.transform.position.x, enemy.transform.position.y);
+			Game.Wait(1);
+			Assert.True(enemy.bSlowDown);
+			Assert.Equal(enemy.m_BaseMoveSpeed / 2, enemy.m_MoveSpeed);
+			Assert.Equal(1, Pref("IceUsed"));
+			Game.Wait(EnemyData.IceDeltaTime);
+			Assert.False(enemy.bSlowDown);
+			Assert.Equal(enemy.m_BaseMoveSpeed, enemy.m_MoveSpeed);
+
+			enemy = Walking();
+			Cast("InvokeSkill_03", enemy.transform.position.x, enemy.transform.position.y);
+			Game.Wait(1);
+			float x = enemy.transform.position.x;
+			Assert.True(enemy.bStun);
+			Game.Wait(2);
+			Assert.Equal(x, enemy.transform.position.x);
+			Assert.Equal(1, Pref("ThunderUsed"));
+			Game.Wait(2);
+			Assert.False(enemy.bStun);
+		}
 	}
 }
