@@ -66,7 +66,14 @@ namespace Tests
 			Assert.True(Shows("GameSpeed_02"));
 			Assert.False(Shows("GameSpeed_01"));
 			Game.Press("BattleUIManager", "Invoke_GameSpeed");
+			Game.Frames(1);
 			Assert.Equal(1f, Time.timeScale);
+			Game.Frames(450);
+			int normal = GameRunningData.m_pIns.g_CurrentWave;
+			EnterStage(1);
+			Game.Press("BattleUIManager", "Invoke_GameSpeed");
+			Game.Frames(450);
+			Assert.InRange(GameRunningData.m_pIns.g_CurrentWave, normal * 2 - 2, normal * 2 + 2);
 		}
 
 		[Fact]
@@ -123,6 +130,82 @@ namespace Tests
 			Assert.Equal(1, Pref("ThunderUsed"));
 			Game.Wait(2);
 			Assert.False(enemy.bStun);
+		}
+	
+		[Fact]
+		public void ALockedSkillStaysLockedAndAtLevelTwoATapCastsAtOnce()
+		{
+			EnterStage(1);
+			Assert.True(Shows("Lock"));
+			Game.Press("SkillManager", "InvokeSkill_02");
+			Game.Frames(2);
+			Assert.Equal(0, Pref("IceUsed"));
+			Assert.Equal(1f, Time.timeScale);
+			SetPref("CurrentMagicEquip_Fire", 2);
+			Game.Press("SkillManager", "Init");
+			Game.Wait(10);
+			TheFence.m_MP = TheFence.m_BaseMP = 200;
+			Game.Press("SkillManager", "InvokeSkill_01");
+			Assert.Equal(1, Pref("FireUsed"));
+			Assert.Equal(80, TheFence.m_MP);
+		}
+
+		[Fact]
+		public void TheSkillShadowsFollowTheMana()
+		{
+			EnterStage(1);
+			Game.Wait(10);
+			TheFence.m_MP = 50;
+			Assert.False(Shows("LowMana"));
+			Cast("InvokeSkill_01", 0, 0);
+			Assert.True(Shows("LowMana"));
+			SetPref("Gems", 1);
+			Game.Press("UIController", "Invoke_UseGem");
+			Game.Frames(1);
+			Assert.False(Shows("LowMana"));
+		}
+
+		[Fact]
+		public void EscapePausesAStageAfterTheFirst()
+		{
+			EnterStage(2);
+			Game.Key("escape");
+			Assert.Equal(0f, Time.timeScale);
+			Assert.True(Shows("PauseUI"));
+			Game.Press("UIController", "Invoke_Resume");
+			Game.Frames(1);
+			Assert.Equal(1f, Time.timeScale);
+		}
+
+		[Fact]
+		public void TheDebugPanelShowsTheStageAndTheSpeedKeysWork()
+		{
+			EnterStage(3);
+			Game.Wait(20);
+			Assert.Matches(@"^\d+\.\d\d$", Text("TimeNumber"));
+			Assert.Matches(@"^\d+ / \d+$", Text("WaveNumber"));
+			Assert.Matches("^FPS:3[01]$", Text("FPS_Text"));
+			Assert.Equal(GameRunningData.m_pIns.WeaponAP.ToString(), Text("APNumber"));
+			Assert.Equal("92", Text("HPNumber"));
+			Game.Key("3");
+			Assert.Equal(3f, Time.timeScale);
+			Game.Key("`");
+			Assert.Equal(0.5f, Time.timeScale);
+		}
+
+		[Fact]
+		public void ABossAttackShakesTheCamera()
+		{
+			EnterStage(10, 12);
+			Animation shake = GameObject.Find("MainCamera").GetComponent<Animation>();
+			for (int i = 0; i < 60 && GameObject.Find("EnemyYuanshirenBoss1(Clone)") == null; i++)
+				Defend(5);
+			EnemyBase boss = GameObject.Find("EnemyYuanshirenBoss1(Clone)").GetComponent<EnemyBase>();
+			shake.Stop();
+			for (int i = 0; i < 60 && !shake.isPlaying; i++) Game.Wait(0.5f);
+			Assert.True(shake.isPlaying);
+			Assert.Equal(WrapMode.Once, shake.wrapMode);
+			Assert.Contains("BossYuanShiRenAttack", AudioSource.Played);
 		}
 	}
 }

@@ -32,6 +32,9 @@ namespace Host
 			Script<TalentData>("TalentData");
 			BuildEffects(Script<EffectFactory>("EffectFactory"));
 
+			DebugScript debug = Script<DebugScript>("DebugScript", null, "Debug");
+			debug.bDebug = debug.bCheckFPS = debug.bShowTime = debug.bShowWave = true;
+			Wire(debug);
 			GameUIController ui = Script<GameUIController>("UIController", null, "UIController");
 			BattleUIManager battleUI = Script<BattleUIManager>("BattleUIManager");
 			EnemyManager enemies = Script<EnemyManager>("EnemyManager");
@@ -39,8 +42,6 @@ namespace Host
 			fence.transform.position = new Vector3(Common.FENCE_X, 0, 0);
 			SkillManager skills = Script<SkillManager>("SkillManager", null, "SkillUIController");
 			BowManager bows = Script<BowManager>("BowManager");
-			DebugScript debug = Script<DebugScript>("DebugScript", null, "Debug");
-			Wire(debug);
 			TimeScale timeScale = Script<TimeScale>("TimeScale");
 			Add<BitmapFontTextRenderer>(timeScale.gameObject);
 			TutorialManager tutorial = Tutorial.Build(ui.gameObject);
@@ -78,8 +79,8 @@ namespace Host
 			skills.MagicCircle = Engine.MakePrefab(Obj("MagicCircle"));
 			skills.BombRage = 120f;
 			skills.FireBallSpeed = 600f;
-			skills.Shadow = Objs("SkillShadow", 3, battleUI.SkillGroup);
 			GameObject[] icons = Array(3, i => SkillIcon(i + 1, battleUI.SkillGroup));
+			skills.Shadow = Array(3, i => icons[i].GetComponent<SkillUI>().Shadow);
 			skills.Skill_01 = icons[0];
 			skills.Skill_02 = icons[1];
 			skills.Skill_03 = icons[2];
