@@ -15,23 +15,6 @@ namespace Host
 			DebugScript debug = Script<DebugScript>("DebugScript", null, "Debug");
 			Wire(debug);
 
-			// the status screen
-			StatusManager status = Script<StatusManager>("StatusManager");
-			status.GameUIController = ui.gameObject;
-			status.TutorialManager = tutorial.gameObject;
-			status.StatusGroup = Obj("StatusGroup", status.gameObject);
-			status.Confirm = Obj("Confirm", status.gameObject);
-			status.Icon_WeaponGroup = Objs("Icon_Weapon", 23, status.StatusGroup);
-			status.Icon_ShadowGroup = Objs("Icon_Shadow", 7, status.StatusGroup);
-			status.BuildUnit = Objs("BuildUnit", 7, status.Confirm);
-			foreach (GameObject unit in status.BuildUnit) Wire(Add<BuildUnit>(unit));
-			foreach (string f in new[] { "BuildLevel", "CurrentBuild", "BuildTittle", "m_BuildProgress", "Des_01_Number", "Des_01", "Des_02", "Des_03" })
-				WireOne(status, f, status.Confirm);
-			Wire(status, status.StatusGroup);
-			status.StatusGroup.SetActiveRecursively(false);
-			status.Confirm.SetActiveRecursively(false);
-			status.BackGroundCover.SetActive(false);
-
 			// the menu
 			MenuManager menu = Script<MenuManager>("MenuManager");
 			menu.GameUIController = ui.gameObject;
@@ -56,6 +39,23 @@ namespace Host
 			Wire(menu, null);
 			foreach (GameObject go in new[] { menu.m_ComfirmGroup, menu.m_CreditsRoot, menu.m_CreditsBG, menu.m_CreditsBack })
 				go.SetActive(false);
+
+			// the status screen
+			StatusManager status = Script<StatusManager>("StatusManager");
+			status.GameUIController = ui.gameObject;
+			status.TutorialManager = tutorial.gameObject;
+			status.StatusGroup = Obj("StatusGroup", status.gameObject);
+			status.Confirm = Obj("Confirm", status.gameObject);
+			status.Icon_WeaponGroup = Objs("Icon_Weapon", 23, status.StatusGroup);
+			status.Icon_ShadowGroup = Objs("Icon_Shadow", 7, status.StatusGroup);
+			status.BuildUnit = Objs("BuildUnit", 7, status.Confirm);
+			foreach (GameObject unit in status.BuildUnit) Wire(Add<BuildUnit>(unit));
+			foreach (string f in new[] { "BuildLevel", "CurrentBuild", "BuildTittle", "m_BuildProgress", "Des_01_Number", "Des_01", "Des_02", "Des_03" })
+				WireOne(status, f, status.Confirm);
+			Wire(status, status.StatusGroup);
+			status.StatusGroup.SetActiveRecursively(false);
+			status.Confirm.SetActiveRecursively(false);
+			status.BackGroundCover.SetActive(false);
 
 			ui.LodingGroup = Obj("LodingGroup", ui.gameObject);
 			ui.StatusManager = status.gameObject;

@@ -259,7 +259,7 @@ public class MenuManager : MonoBehaviour {
 			PlayerPrefs.SetInt("TeachWeapon" , 0);
 		}
 		else
-			GameUIController.SendMessage("EnterStatus");
+			GameUIController.SendMessage("Menu2Status");
 		
 		HideMenu();
 	}

@@ -545,6 +545,7 @@ public class GameUIController : MonoBehaviour
 	{
 		AudioManager.m_pIns.UpdateMusicVolume(1f);
 		HideStatus();
+		MenuManager.SendMessage("ShowMenu");
 		m_DebugManager.SendMessage("SetbControllerDebug", false);
 		if (PlayerPrefs.GetInt("Tutorial") > 0)
 		{
