@@ -21,6 +21,8 @@ namespace Host
 			Engine.RegisterLevel("MainMenu", MainMenuLevel.Build);
 			Engine.RegisterLevel("Battle", BattleLevel.Build);
 			Engine.RegisterLevel("Result", ResultLevel.Build);
+			Engine.RegisterLevel("Talent", TalentLevel.Build);
+			Engine.RegisterLevel("Loading", TalentLevel.BuildLoading);
 			Engine.LoadLevel("boot");
 			Frames(2);
 		}

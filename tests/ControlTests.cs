@@ -207,5 +207,19 @@ namespace Tests
 			Assert.Equal(WrapMode.Once, shake.wrapMode);
 			Assert.Contains("BossYuanShiRenAttack", AudioSource.Played);
 		}
+	
+		[Fact]
+		public void ReplayAddsTheKillsAndOpensTheTalentScreen()
+		{
+			EnterStage(1);
+			Defend(20);
+			int killed = GameRunningData.m_pIns.m_Killed;
+			Assert.True(killed > 0);
+			Game.Press("UIController", "Invoke_Option");
+			Game.Press("UIController", "Invoke_Replay");
+			Game.Frames(2);
+			Assert.Equal("Talent", Game.Level);
+			Assert.Equal(killed, Pref("MonsterKilled"));
+		}
 	}
 }

@@ -91,5 +91,16 @@ namespace Tests
 			Game.Tap(480, 320);
 			Assert.True(Shows("MainPanel"));
 		}
+	
+		[Fact]
+		public void Status2TalentLeavesForTheTalentLevel()
+		{
+			OpenStatus(("TeachTalent", 1), ("TeachMagic", 1), ("TeachWeapon", 1));
+			Game.Press("UIController", "Status2Talent");
+			Assert.True(Shows("LodingGroup"));
+			Game.Frames(2);
+			Assert.Equal("Talent", Game.Level);
+			Assert.Equal(UI_STATE.UI_TALENT, GameRunningData.m_pIns.m_State);
+		}
 	}
 }

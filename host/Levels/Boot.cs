@@ -34,6 +34,7 @@ namespace Host
 			Add<DonotDestroy>(Script<TapjoyManager>("TapjoyManager").gameObject);
 			Add<DonotDestroy>(Script<FlurryManager>("FlurryManager").gameObject);
 			Add<DonotDestroy>(Script<DailyTime>("DailyTime").gameObject);
+			Add<DonotDestroy>(Script<PurchaseListener>("PurchaseListener").gameObject);
 		}
 	}
 }

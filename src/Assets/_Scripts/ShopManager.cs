@@ -224,6 +224,7 @@ public class ShopManager : MonoBehaviour {
 	
 	public void  PurchaseFailed()
 	{
+		FinishPuchasing();
 	}
 	
 	void Invoke_Yes()
