@@ -163,7 +163,12 @@ public class TutorialManager : MonoBehaviour {
 		
 		
 		
-		if( GameRunningData.m_pIns.g_TeachStep == 5 ){
+		if( GameRunningData.m_pIns.g_TeachStep == 4 ){
+			if(Time.time > (m_SpeedTimeCounter+m_SpeedDeltTime/2.0f) ){
+				TeachUseMeat() ;
+				return ;
+			}
+		}else if( GameRunningData.m_pIns.g_TeachStep == 5 ){
 			if(Time.time > (m_SpeedTimeCounter+m_SpeedDeltTime/2.0f) ){
 				StartTeachGameSpeed_01() ;
 				return ;
@@ -424,6 +429,7 @@ public class TutorialManager : MonoBehaviour {
 		Debug.Log("更驼改沁 =:  GameRunningData.m_pIns.g_TeachStep  " + GameRunningData.m_pIns.g_TeachStep) ;
 		
 		Time.timeScale = 1.0f ;
+		m_SpeedTimeCounter = Time.time ;
 		m_bOnlyDialog = false ;
 		this.BattleUIManager.SendMessage("Tutorial_Battle_ShowHPMP") ;
 		HideTutorial() ;
