@@ -186,5 +186,47 @@ namespace Tests
 			Assert.False(GameRunningData.m_pIns.g_IsTutorial);
 			Assert.True(Shows("StageNumber \"4\""));
 		}
+	
+		[Fact]
+		public void TheLastStageWonEndsWithTheAllCompleteStepsThenFreePlay()
+		{
+			Start();
+			SetPref("Tutorial", 0);
+			SetPref("TeachTalent", 1);
+			SetPref("TeachMagic", 1);
+			SetPref("TeachWeapon", 1);
+			SetPref("Talent_01_Strength_Level", 199);
+			SetPref("Talent_02_Agility_Level", 24);
+			SetPref("Talent_05_PenetrateShot_Level", 20);
+			SetPref("Talent_09_MultiArrow_Level", 20);
+			SetPref("Level", GameRunningData.m_pIns.MAX_STAGE - 1);
+			Game.Frames(1);
+			Restart();
+			Game.Tap(480, 320);
+			Game.Press("MenuManager", "Invoke_Start");
+			Game.Press("UIController", "Status2Talent");
+			Game.Frames(3);
+			Game.Press("UIController", "TalentPlay");
+			Game.Frames(3);
+			for (int i = 0; i < 100 && Game.Level == "Battle"; i++) Defend(5);
+			Assert.Equal("Result", Game.Level);
+			Assert.Equal("victory", Text("Result"));
+			for (int i = 0; i < 120 && Game.Level == "Result"; i++) Game.Wait(0.5f);
+			Game.Frames(3);
+			Assert.Equal("MainMenu", Game.Level);
+			Assert.Equal(17, Step);
+			Assert.True(Shows("Dialog_17"));
+			Next();
+			Assert.Equal(18, Step);
+			Next();
+			Assert.Equal(-1, Step);
+			Assert.Equal(2, Pref("Level"));
+			Assert.Equal(0, Pref("Tutorial"));
+			Assert.False(GameRunningData.m_pIns.g_IsTutorial);
+			Assert.True(Shows("MainPanel"));
+			Game.Press("MenuManager", "Invoke_Start");
+			Game.Frames(1);
+			Assert.True(Shows("StatusGroup"));
+		}
 	}
 }

@@ -9,6 +9,7 @@ namespace Host
 	{
 		public static void Build()
 		{
+			MainLogic logic = Script<MainLogic>("MainLogic");
 			Script<BuildingData>("BuildingData");
 			GameUIController ui = Script<GameUIController>("UIController", null, "UIController");
 			TutorialManager tutorial = Tutorial.Build(ui.gameObject);
@@ -63,7 +64,6 @@ namespace Host
 			ui.m_DebugManager = debug.gameObject;
 			ui.MenuManager = menu.gameObject;
 
-			MainLogic logic = Script<MainLogic>("MainLogic");
 			logic.UIController = ui.gameObject;
 			logic.TutorialManager = tutorial.gameObject;
 			logic.DebugInfo = Script<SpriteText>("DebugInfo", logic.gameObject);
