@@ -228,5 +228,68 @@ namespace Tests
 			Game.Frames(1);
 			Assert.True(Shows("StatusGroup"));
 		}
+	
+		[Fact]
+		public void TheReTeachButtonsStartTheTutorialAgain()
+		{
+			Start();
+			SetPref("Tutorial", 0);
+			SetPref("Level", 7);
+			SetPref("TeachTalent", 1);
+			SetPref("TeachMagic", 1);
+			SetPref("TeachWeapon", 1);
+			Game.Frames(1);
+			Restart();
+			Game.Tap(480, 320);
+			Game.Press("MenuManager", "ReTeach");
+			Assert.Equal(1, Pref("Tutorial"));
+			Assert.Equal(1, Pref("Level"));
+			Game.Press("MenuManager", "Invoke_Start");
+			Game.Frames(3);
+			Assert.Equal("Battle", Game.Level);
+			Assert.True(GameRunningData.m_pIns.g_IsTutorial);
+			Assert.Equal(0, Step);
+
+			SetPref("Tutorial", 0);
+			SetPref("Level", 7);
+			SetPref("Coins", 600);
+			SetPref("TeachTalent", 1);
+			SetPref("TeachMagic", 1);
+			SetPref("TeachWeapon", 1);
+			Game.Frames(1);
+			Restart();
+			Game.Tap(480, 320);
+			Game.Press("MenuManager", "Invoke_Start");
+			Game.Press("UIController", "Status2Talent");
+			Game.Frames(3);
+			Game.Press("TalentManager", "ReTeach");
+			Game.Frames(3);
+			Assert.Equal("MainMenu", Game.Level);
+			Assert.Equal(1, Pref("Tutorial"));
+			Assert.Equal(1, Pref("Level"));
+			Game.Tap(480, 320);
+			Game.Press("MenuManager", "Invoke_Start");
+			Game.Frames(3);
+			Assert.Equal("Battle", Game.Level);
+			Assert.Equal(0, Step);
+
+			SetPref("Tutorial", 0);
+			SetPref("Coins", 600);
+			SetPref("TeachTalent", 1);
+			Game.Frames(1);
+			Restart();
+			Game.Tap(480, 320);
+			Game.Press("MenuManager", "Invoke_Start");
+			Game.Press("UIController", "Status2Talent");
+			Game.Frames(3);
+			Assert.Equal(-1, GameRunningData.m_pIns.g_TeachStep_Talent);
+			Game.Press("TalentManager", "ReTeach_Talent");
+			Assert.Equal(0, Pref("TeachTalent"));
+			Game.Press("UIController", "Talent2Status");
+			Game.Frames(3);
+			Game.Press("UIController", "Status2Talent");
+			Game.Frames(3);
+			Assert.Equal(0, GameRunningData.m_pIns.g_TeachStep_Talent);
+		}
 	}
 }

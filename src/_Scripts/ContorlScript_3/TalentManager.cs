@@ -3107,7 +3107,7 @@ public class TalentManager : MonoBehaviour {
         GameRunningData.m_pIns.g_TeachStep = -1;
         PlayerPrefs.SetInt("Level", 1);
 
-        GameUIController.SendMessage("TalentBackToMenu");
+        GameUIController.SendMessage("Load2MainMenu");
     }
 
     void ResetTalent()
