@@ -84,12 +84,15 @@ namespace Tests
 			Game.Press("UIController", "Invoke_Option");
 			Assert.Equal(0f, Time.timeScale);
 			Assert.True(Shows("PauseUI"));
+			AudioSource music = GameObject.Find("Music").GetComponent<AudioSource>();
+			Assert.False(music.isPlaying);
 			float x = GameObject.FindGameObjectsWithTag("Enemy")[0].transform.position.x;
 			Game.Frames(30);
 			Assert.Equal(x, GameObject.FindGameObjectsWithTag("Enemy")[0].transform.position.x);
 			Game.Key("o");
 			Assert.Equal(1f, Time.timeScale);
 			Assert.False(Shows("PauseUI"));
+			Assert.True(music.isPlaying);
 		}
 	
 		EnemyBase Walking()

@@ -88,9 +88,7 @@ namespace Tests
 			Start();
 			Game.Key("escape");
 			Assert.True(Shows("TouchScreen"));
-			SetPref("Tutorial", 0);
-			Game.Frames(1);
-			Restart();
+			StartPastTheTutorial();
 			Game.Key("escape");
 			Assert.True(Shows("MainPanel"));
 			Game.Key("q");

@@ -25,6 +25,26 @@ namespace Tests
 		/// <summary>A new start on the same save.</summary>
 		protected GameHost Restart() { return Start(); }
 
+		/// <summary>The save as a player past the tutorial leaves it, with these numbers, and a new start on it.</summary>
+		protected void StartPastTheTutorial(params (string key, int value)[] save)
+		{
+			if (Game == null) Start();
+			foreach (string key in new[] { "TeachTalent", "TeachMagic", "TeachWeapon" }) SetPref(key, 1);
+			SetPref("Tutorial", 0);
+			foreach ((string key, int value) in save) SetPref(key, value);
+			Game.Frames(1);
+			Restart();
+		}
+
+		/// <summary>From the menu through the status screen to the talent screen.</summary>
+		protected void GoToTalent()
+		{
+			Game.Tap(480, 320);
+			Game.Press("MenuManager", "Invoke_Start");
+			Game.Press("UIController", "Status2Talent");
+			Game.Frames(3);
+		}
+
 		protected static int Pref(string key) { return PlayerPrefs.GetInt(key); }
 
 		protected static void SetPref(string key, int value) { PlayerPrefs.SetInt(key, value); }
@@ -50,13 +70,7 @@ namespace Tests
 		/// <summary>A save past the tutorial at the given stage, and the stage entered.</summary>
 		protected void EnterStage(int level, int strength = 1, int exp = 0)
 		{
-			Start();
-			SetPref("CurrentEXP", exp);
-			SetPref("Tutorial", 0);
-			SetPref("Level", level);
-			SetPref("Talent_01_Strength_Level", strength);
-			Game.Frames(1);
-			Restart();
+			StartPastTheTutorial(("CurrentEXP", exp), ("Level", level), ("Talent_01_Strength_Level", strength));
 			Game.Press("UIController", "TalentPlay");
 			Game.Frames(2);
 			Assert.Equal("Battle", Game.Level);

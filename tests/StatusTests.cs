@@ -8,11 +8,7 @@ namespace Tests
 		/// <summary>A save past the tutorial with these numbers, started, and Play pressed on the menu.</summary>
 		void OpenStatus(params (string key, int value)[] save)
 		{
-			Start();
-			SetPref("Tutorial", 0);
-			foreach ((string key, int value) in save) SetPref(key, value);
-			Game.Frames(1);
-			Restart();
+			StartPastTheTutorial(save);
 			Game.Tap(480, 320);
 			Game.Press("MenuManager", "Invoke_Start");
 			Game.Frames(1);
@@ -95,7 +91,7 @@ namespace Tests
 		[Fact]
 		public void Status2TalentLeavesForTheTalentLevel()
 		{
-			OpenStatus(("TeachTalent", 1), ("TeachMagic", 1), ("TeachWeapon", 1));
+			OpenStatus();
 			Game.Press("UIController", "Status2Talent");
 			Assert.True(Shows("LodingGroup"));
 			Game.Frames(2);

@@ -9,19 +9,10 @@ namespace Tests
 		void OpenTalent(params (string key, int value)[] save)
 		{
 			Start();
-			SetPref("Tutorial", 0);
 			SetPref("bExchange", 1);
-			SetPref("TeachTalent", 1);
-			SetPref("TeachMagic", 1);
-			SetPref("TeachWeapon", 1);
 			PlayerPrefs.SetString("LastLoginDateTime", System.DateTime.Now.ToString());
-			foreach ((string key, int value) in save) SetPref(key, value);
-			Game.Frames(1);
-			Restart();
-			Game.Tap(480, 320);
-			Game.Press("MenuManager", "Invoke_Start");
-			Game.Press("UIController", "Status2Talent");
-			Game.Frames(3);
+			StartPastTheTutorial(save);
+			GoToTalent();
 			Assert.Equal("Talent", Game.Level);
 		}
 

@@ -190,22 +190,9 @@ namespace Tests
 		[Fact]
 		public void TheLastStageWonEndsWithTheAllCompleteStepsThenFreePlay()
 		{
-			Start();
-			SetPref("Tutorial", 0);
-			SetPref("TeachTalent", 1);
-			SetPref("TeachMagic", 1);
-			SetPref("TeachWeapon", 1);
-			SetPref("Talent_01_Strength_Level", 199);
-			SetPref("Talent_02_Agility_Level", 24);
-			SetPref("Talent_05_PenetrateShot_Level", 20);
-			SetPref("Talent_09_MultiArrow_Level", 20);
-			SetPref("Level", GameRunningData.m_pIns.MAX_STAGE - 1);
-			Game.Frames(1);
-			Restart();
-			Game.Tap(480, 320);
-			Game.Press("MenuManager", "Invoke_Start");
-			Game.Press("UIController", "Status2Talent");
-			Game.Frames(3);
+			StartPastTheTutorial(("Talent_01_Strength_Level", 199), ("Talent_02_Agility_Level", 24), ("Talent_05_PenetrateShot_Level", 20),
+				("Talent_09_MultiArrow_Level", 20), ("Level", 800));
+			GoToTalent();
 			Game.Press("UIController", "TalentPlay");
 			Game.Frames(3);
 			for (int i = 0; i < 100 && Game.Level == "Battle"; i++) Defend(5);
@@ -232,14 +219,7 @@ namespace Tests
 		[Fact]
 		public void TheReTeachButtonsStartTheTutorialAgain()
 		{
-			Start();
-			SetPref("Tutorial", 0);
-			SetPref("Level", 7);
-			SetPref("TeachTalent", 1);
-			SetPref("TeachMagic", 1);
-			SetPref("TeachWeapon", 1);
-			Game.Frames(1);
-			Restart();
+			StartPastTheTutorial(("Level", 7));
 			Game.Tap(480, 320);
 			Game.Press("MenuManager", "ReTeach");
 			Assert.Equal(1, Pref("Tutorial"));
@@ -250,18 +230,8 @@ namespace Tests
 			Assert.True(GameRunningData.m_pIns.g_IsTutorial);
 			Assert.Equal(0, Step);
 
-			SetPref("Tutorial", 0);
-			SetPref("Level", 7);
-			SetPref("Coins", 600);
-			SetPref("TeachTalent", 1);
-			SetPref("TeachMagic", 1);
-			SetPref("TeachWeapon", 1);
-			Game.Frames(1);
-			Restart();
-			Game.Tap(480, 320);
-			Game.Press("MenuManager", "Invoke_Start");
-			Game.Press("UIController", "Status2Talent");
-			Game.Frames(3);
+			StartPastTheTutorial(("Level", 7), ("Coins", 600));
+			GoToTalent();
 			Game.Press("TalentManager", "ReTeach");
 			Game.Frames(3);
 			Assert.Equal("MainMenu", Game.Level);
@@ -273,15 +243,8 @@ namespace Tests
 			Assert.Equal("Battle", Game.Level);
 			Assert.Equal(0, Step);
 
-			SetPref("Tutorial", 0);
-			SetPref("Coins", 600);
-			SetPref("TeachTalent", 1);
-			Game.Frames(1);
-			Restart();
-			Game.Tap(480, 320);
-			Game.Press("MenuManager", "Invoke_Start");
-			Game.Press("UIController", "Status2Talent");
-			Game.Frames(3);
+			StartPastTheTutorial(("Coins", 600));
+			GoToTalent();
 			Assert.Equal(-1, GameRunningData.m_pIns.g_TeachStep_Talent);
 			Game.Press("TalentManager", "ReTeach_Talent");
 			Assert.Equal(0, Pref("TeachTalent"));

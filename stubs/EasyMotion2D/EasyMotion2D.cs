@@ -34,8 +34,6 @@ namespace EasyMotion2D
 		float m_Time;
 		bool m_Paused;
 
-		public string playing { get { return m_Playing == null ? null : m_Playing.name; } }
-
 		public bool Play(string name)
 		{
 			SpriteAnimationClip clip = clips.Find(c => c.name == name);

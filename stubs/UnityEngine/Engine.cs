@@ -132,7 +132,7 @@ namespace UnityEngine
 			List<Collider> list = new List<Collider>();
 			foreach (GameObject go in Live())
 				foreach (Component c in go.m_Components)
-					if (c is Collider col && col.enabled && !c.m_Destroyed) list.Add(col);
+					if (c is Collider col && !c.m_Destroyed) list.Add(col);
 			return list;
 		}
 
@@ -235,7 +235,7 @@ namespace UnityEngine
 			if (m != null) Guard(() => m.Invoke(mb, null), mb.GetType().Name + "." + method);
 		}
 
-		static bool Runs(MonoBehaviour mb) { return !mb.m_Destroyed && mb.enabled && mb.gameObject.activeInHierarchy && !mb.gameObject.m_Destroyed; }
+		static bool Runs(MonoBehaviour mb) { return !mb.m_Destroyed && mb.gameObject.activeInHierarchy && !mb.gameObject.m_Destroyed; }
 
 		static bool StartPending()
 		{

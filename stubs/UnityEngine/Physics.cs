@@ -4,7 +4,6 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		public bool enabled = true;
 		public bool isTrigger;
 		public Vector3 center;
 		public Vector3 size = new Vector3(1, 1, 1);

@@ -14,7 +14,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material = new Material();
 	}
 
@@ -61,11 +60,11 @@ namespace UnityEngine
 		public static string TextField(Rect position, string text, GUIStyle style) { return text; }
 	}
 
-	public enum QualityLevel { Fastest, Fast, Simple, Good, Beautiful, Fantastic }
+	public enum QualityLevel { Fastest }
 
 	public static class QualitySettings
 	{
-		public static QualityLevel currentLevel = QualityLevel.Good;
+		public static QualityLevel currentLevel;
 	}
 
 	public static class iPhoneSettings

@@ -3,6 +3,7 @@ using System;
 
 /// <summary>
 /// 每日奖励用的时间。这里没有网络时间服务器：用本机的时钟代替。
+/// (No internet time server here: the machine's clock stands in for it.)
 /// </summary>
 public class DailyTime : MonoBehaviour {
 	public static DailyTime m_pIns;
