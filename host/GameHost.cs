@@ -1,9 +1,7 @@
 // The start: plays Unity's part. It registers the levels, loads the boot level, runs frames of a fixed
 // length and carries out the player's commands (see README.md).
-using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Linq;
 using System.Text;
 using EasyMotion2D;
 using UnityEngine;
@@ -121,9 +119,9 @@ namespace Host
 		static string Describe(GameObject go)
 		{
 			string s = "";
-			foreach (SpriteText t in Of<SpriteText>(go)) s += " \"" + t.Text + "\"";
-			foreach (BitmapFontTextRenderer t in Of<BitmapFontTextRenderer>(go)) s += " \"" + t.text + "\"";
-			foreach (AutoSpriteControlBase c in Of<AutoSpriteControlBase>(go))
+			foreach (SpriteText t in go.GetComponents<SpriteText>()) s += " \"" + t.Text + "\"";
+			foreach (BitmapFontTextRenderer t in go.GetComponents<BitmapFontTextRenderer>()) s += " \"" + t.text + "\"";
+			foreach (AutoSpriteControlBase c in go.GetComponents<AutoSpriteControlBase>())
 			{
 				if (c is UIProgressBar bar) s += " value=" + F(bar.Value);
 				else if (c is UISlider slider) s += " value=" + F(slider.Value);
@@ -133,16 +131,11 @@ namespace Host
 			{
 				Vector3 p = go.transform.position;
 				s += " at " + F(p.x) + "," + F(p.y);
-				foreach (Component c in Of<Component>(go))
-				{
-					System.Reflection.FieldInfo hp = c.GetType().GetField("m_HP");
-					if (hp != null) s += " hp=" + hp.GetValue(c);
-				}
+				EnemyBase enemy = go.GetComponent<EnemyBase>();
+				if (enemy != null) s += " hp=" + enemy.m_HP;
 			}
 			return s;
 		}
-
-		static T[] Of<T>(GameObject go) where T : Component { return go.GetComponents<T>(); }
 
 		static string F(float v) { return v.ToString("0.##", CultureInfo.InvariantCulture); }
 
