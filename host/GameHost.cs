@@ -1,5 +1,6 @@
 // The start: plays Unity's part. It registers the levels, loads the boot level, runs frames of a fixed
 // length and carries out the player's commands (see README.md).
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -33,11 +34,17 @@ namespace Host
 		}
 
 		/// <summary>Runs S seconds of game time (real time where the game is paused).</summary>
-		public void Wait(float seconds)
+		public void Wait(float seconds) { RunFor(seconds, null); }
+
+		static void RunFor(float seconds, Action beforeFrame)
 		{
-			float end = Time.realtimeSinceStartup + seconds;
-			float gameEnd = Time.time + seconds;
-			while (Time.time < gameEnd && (Time.timeScale > 0 || Time.realtimeSinceStartup < end)) Engine.Step();
+			float end = Time.time + seconds;
+			float realEnd = Time.realtimeSinceStartup + seconds;
+			while (Time.time < end && (Time.timeScale > 0 || Time.realtimeSinceStartup < realEnd))
+			{
+				if (beforeFrame != null) beforeFrame();
+				Engine.Step();
+			}
 		}
 
 		public void Tap(float x, float y)
@@ -53,13 +60,7 @@ namespace Host
 			Vector3 at = new Vector3(x, y, 0);
 			Engine.SetInput(true, true, false, at, null);
 			Engine.Step();
-			float end = Time.time + seconds;
-			float realEnd = Time.realtimeSinceStartup + seconds;
-			while (Time.time < end && (Time.timeScale > 0 || Time.realtimeSinceStartup < realEnd))
-			{
-				Engine.SetInput(true, false, false, at, null);
-				Engine.Step();
-			}
+			RunFor(seconds, () => Engine.SetInput(true, false, false, at, null));
 			Engine.SetInput(false, false, true, at, null);
 			Engine.Step();
 		}

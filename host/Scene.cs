@@ -41,11 +41,21 @@ namespace Host
 			parent = parent ?? script.gameObject;
 			foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 			{
-				if (f.GetValue(script) != null && !(f.GetValue(script) is UnityEngine.Object o && !o)) continue;
-				if (f.FieldType == typeof(GameObject)) f.SetValue(script, Obj(f.Name, parent));
-				else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract && f.FieldType != typeof(Transform))
-					f.SetValue(script, Obj(f.Name, parent).AddComponent(f.FieldType));
+				bool component = typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract && f.FieldType != typeof(Transform);
+				if ((f.FieldType == typeof(GameObject) || component) && !(UnityEngine.Object)f.GetValue(script)) New(script, f, parent);
 			}
+		}
+
+		/// <summary>Fills the named fields the way Wire does, under the given parent.</summary>
+		public static void WireFields(Component script, GameObject parent, params string[] fields)
+		{
+			foreach (string field in fields) New(script, script.GetType().GetField(field), parent);
+		}
+
+		static void New(Component script, FieldInfo f, GameObject parent)
+		{
+			GameObject go = Obj(f.Name, parent);
+			f.SetValue(script, f.FieldType == typeof(GameObject) ? go : (object)go.AddComponent(f.FieldType));
 		}
 
 		/// <summary>A blank animation clip: its length and the events its code waits for.</summary>

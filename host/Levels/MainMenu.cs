@@ -27,8 +27,7 @@ namespace Host
 			Add<Renderer>(menu.m_TouchScreen);
 			Add<TouchScreen>(menu.m_TouchScreen);
 			menu.m_OptionGroup = Obj("OptionGroup", menu.m_MainPanel);
-			foreach (string f in new[] { "m_MusicOff", "m_MusicOn", "m_SoundOff", "m_SoundOn", "m_MusicOff_Cover", "m_MusicOn_Cover", "m_SoundOff_Cover", "m_SoundOn_Cover" })
-				WireOne(menu, f, menu.m_OptionGroup);
+			WireFields(menu, menu.m_OptionGroup, "m_MusicOff", "m_MusicOn", "m_SoundOff", "m_SoundOn", "m_MusicOff_Cover", "m_MusicOn_Cover", "m_SoundOff_Cover", "m_SoundOn_Cover");
 			menu.m_OptionGroup.SetActiveRecursively(false);
 			menu.m_BackGround = Obj("BackGround");
 			menu.m_BG_Group = Objs("BG_Layer", 3, menu.m_BackGround);
@@ -51,8 +50,7 @@ namespace Host
 			status.Icon_ShadowGroup = Objs("Icon_Shadow", 7, status.StatusGroup);
 			status.BuildUnit = Objs("BuildUnit", 7, status.Confirm);
 			foreach (GameObject unit in status.BuildUnit) Wire(Add<BuildUnit>(unit));
-			foreach (string f in new[] { "BuildLevel", "CurrentBuild", "BuildTittle", "m_BuildProgress", "Des_01_Number", "Des_01", "Des_02", "Des_03" })
-				WireOne(status, f, status.Confirm);
+			WireFields(status, status.Confirm, "BuildLevel", "CurrentBuild", "BuildTittle", "m_BuildProgress", "Des_01_Number", "Des_01", "Des_02", "Des_03");
 			Wire(status, status.StatusGroup);
 			status.StatusGroup.SetActiveRecursively(false);
 			status.Confirm.SetActiveRecursively(false);
@@ -68,13 +66,6 @@ namespace Host
 			logic.TutorialManager = tutorial.gameObject;
 			logic.DebugInfo = Script<SpriteText>("DebugInfo", logic.gameObject);
 			ui.MainLogic = logic.gameObject;
-		}
-
-		/// <summary>Fills one field the way Wire does, under the given parent.</summary>
-		public static void WireOne(Component script, string field, GameObject parent)
-		{
-			System.Reflection.FieldInfo f = script.GetType().GetField(field);
-			f.SetValue(script, f.FieldType == typeof(GameObject) ? Obj(field, parent) : (object)Obj(field, parent).AddComponent(f.FieldType));
 		}
 	}
 }

@@ -34,7 +34,7 @@ namespace Host
 			talent.MagicTipsGroup = Script<TipsUnit>("MagicTipsGroup", talent.TalentUI).gameObject;
 			foreach (GameObject tips in new[] { talent.TalentTipsGroup, talent.MagicTipsGroup }) Wire(tips.GetComponent<TipsUnit>());
 			talent.ConfrimUI = Obj("ConfrimUI", talent.gameObject);
-			foreach (string f in new[] { "Confirm_Coins", "Confirm_Meat" }) MainMenuLevel.WireOne(talent, f, talent.ConfrimUI);
+			WireFields(talent, talent.ConfrimUI, "Confirm_Coins", "Confirm_Meat");
 			talent.DailyGroup = Obj("DailyGroup", talent.gameObject, null, false);
 
 			ShopManager shop = Script<ShopManager>("ShopManager");
@@ -44,8 +44,7 @@ namespace Host
 			shop.Tab_02 = Array(4, i => { ShopUnit unit = Script<ShopUnit>("GemBow_0" + (i + 1), shop.Tabs[1]); Wire(unit); return unit.gameObject; });
 			shop.RadioBtn_Tab = Array(4, i => Script<UIRadioBtn>("ShopRadio_0" + (i + 1), shop.ShopUI));
 			shop.ConfirmUI = Obj("ConfirmUI", shop.gameObject);
-			foreach (string f in new[] { "ConfirmDescription", "ConfirmDescription_KR_Coins", "ConfirmDescription_KR_Meat", "ConfirmNumber_Coins", "ConfirmNumber_Meat" })
-				MainMenuLevel.WireOne(shop, f, shop.ConfirmUI);
+			WireFields(shop, shop.ConfirmUI, "ConfirmDescription", "ConfirmDescription_KR_Coins", "ConfirmDescription_KR_Meat", "ConfirmNumber_Coins", "ConfirmNumber_Meat");
 			shop.LoadingGroup = Obj("LoadingGroup", shop.gameObject);
 			shop.LoadingGroup_Loading = Obj("LoadingGroup_Loading", shop.LoadingGroup);
 			shop.LoadingGroup_Puchasing = Obj("LoadingGroup_Puchasing", shop.LoadingGroup);

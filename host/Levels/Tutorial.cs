@@ -16,8 +16,7 @@ namespace Host
 			tutorial.m_IsShowUpBG = new bool[19];
 			tutorial.TalentTutorialDialogArray = Objs("TalentDialog", 7, tutorial.TutorialGroup);
 			tutorial.m_IsShowUpBG_Talent = new bool[7];
-			foreach (string f in new[] { "Babbie", "BabbieName", "Jack", "Dialog_BG", "Dialog_BG_Down", "Dialog_Next", "Dialog_Next_Down", "PlayerName", "Cover5", "Cover10", "GameSpeedCover" })
-				MainMenuLevel.WireOne(tutorial, f, tutorial.TutorialGroup);
+			WireFields(tutorial, tutorial.TutorialGroup, "Babbie", "BabbieName", "Jack", "Dialog_BG", "Dialog_BG_Down", "Dialog_Next", "Dialog_Next_Down", "PlayerName", "Cover5", "Cover10", "GameSpeedCover");
 			tutorial.TutorialGroup.SetActiveRecursively(false);
 			return tutorial;
 		}

@@ -64,13 +64,18 @@ namespace UnityEngine
 		}
 
 		/// <summary>Runs code that builds objects the way a scene holds them: Awake comes when it is done.</summary>
-		public static void Build(Action build)
+		public static void Build(Action build) { Building(() => { build(); return null; }); }
+
+		/// <summary>Builds with Awake held back; then wakes the root's tree, or every object where there is no root.</summary>
+		static GameObject Building(Func<GameObject> build)
 		{
+			GameObject root;
 			s_Building++;
-			try { build(); }
+			try { root = build(); }
 			finally { s_Building--; }
 			if (s_Building == 0)
-				foreach (GameObject go in s_Objects.ToArray()) AwakeTree(go);
+				foreach (GameObject go in root != null ? new[] { root } : s_Objects.ToArray()) AwakeTree(go);
+			return root;
 		}
 
 		/// <summary>Turns an object built in code into a prefab: a template that Find never returns and that never runs.</summary>
@@ -316,15 +321,15 @@ namespace UnityEngine
 		{
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-			GameObject copy = null;
-			Build(() =>
+			GameObject copy = Building(() =>
 			{
-				copy = CloneTree(src, null, map);
-				copy.name = src.name + "(Clone)";
+				GameObject c = CloneTree(src, null, map);
+				c.name = src.name + "(Clone)";
 				foreach (KeyValuePair<object, object> kv in new List<KeyValuePair<object, object>>(map))
 					if (kv.Key is Component sc && !(sc is Transform)) CopyFields(sc, (Component)kv.Value, map);
-				copy.transform.position = position;
-				copy.transform.rotation = rotation;
+				c.transform.position = position;
+				c.transform.rotation = rotation;
+				return c;
 			});
 			return original is GameObject ? copy : (Object)map[original];
 		}
