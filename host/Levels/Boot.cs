@@ -17,7 +17,7 @@ namespace Host
 		public static void Build()
 		{
 			Script<PreLoad>("PreLoad");
-			Script<GameRunningData>("GameRunningData");
+			Script<GameRunningData>("GameRunningData").MultiArrowDamage = 100;
 
 			SoundController sound = Script<SoundController>("SoundController");
 			sound.m_Sounds = Array(Sounds.Length, i => Sound(Sounds[i], 0.5f));

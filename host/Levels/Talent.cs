@@ -53,6 +53,9 @@ namespace Host
 			shop.ConfirmUI.SetActiveRecursively(false);
 			shop.ShopUI.SetActiveRecursively(false);
 
+			WireFields(talent, talent.TalentUI, "CurrentAndNext", "Group_Cost");
+			WireFields(talent, talent.CurrentAndNext, "CurrentValue", "NextValue");
+			WireFields(talent, talent.Group_Cost, "CostCoinsNumber");
 			talent.ShopManager = shop.gameObject;
 			Wire(talent, talent.TalentUI);
 			tutorial.TalentManager = talent.gameObject;

@@ -209,7 +209,7 @@ public class ResultManager : MonoBehaviour {
 		
 		int NowEXP = GameRunningData.m_pIns.m_Killed/4;
 		
-		int BonesEXP = 0;
+		BonesEXP = 0;
 		
 		if(GameRunningData.m_pIns.extraEXP > 0)
 		{
@@ -223,7 +223,7 @@ public class ResultManager : MonoBehaviour {
 		
 		int _Current = PlayerPrefs.GetInt("Level");
 		
-		if((_Current-1)%10 == 0)
+		if(GameRunningData.m_pIns.CurrentHP > 0 && (_Current-1)%10 == 0)
 		{
 			NowEXP *= 2;
 		}
@@ -264,6 +264,7 @@ public class ResultManager : MonoBehaviour {
 	
 	
 	int addedEXP;
+	int BonesEXP;
 	int level;
 	public int EXP_AddRate;
 	void Update()
@@ -335,14 +336,14 @@ public class ResultManager : MonoBehaviour {
 				int StageMonsterLimit;
 				
 				int tempLEVEL = PlayerPrefs.GetInt("Level");
-				if( (tempLEVEL - 1) % 10 == 0)
+				if(GameRunningData.m_pIns.CurrentHP > 0 && (tempLEVEL - 1) % 10 == 0)
 				{
 					StageMonsterLimit = GameRunningData.m_pIns.m_Killed/2;
 				}
 				else
 					StageMonsterLimit = GameRunningData.m_pIns.m_Killed/4;
 				
-				if(StageMonsterLimit <= addedEXP)
+				if(StageMonsterLimit + BonesEXP <= addedEXP)
 				{
 					PlayerPrefs.SetInt("CurrentEXP" , GameRunningData.m_pIns.g_CurrentEXP);
 					bAddEXP			= false;

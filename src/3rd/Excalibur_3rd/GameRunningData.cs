@@ -136,7 +136,7 @@ public class GameRunningData : MonoBehaviour
 
   public int[] PurductNumber = new int[6] { 200000, 85000, 25000, 600, 250, 75 };
 
-  public int MultiArrowDamage = 100; // 多箭伤害点数
+  public int MultiArrowDamage = 0; // 多箭伤害点数
 
   public bool bSpellSkill = false; // 当前技能是否执行中
 
