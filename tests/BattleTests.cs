@@ -34,7 +34,7 @@ namespace Tests
 		[Fact]
 		public void TheBossWaveFollowsTheLastWaveOfATenthStage()
 		{
-			EnterStage(10, 12);
+			EnterStage(10, ("Talent_01_Strength_Level", 12));
 			bool bossCame = false;
 			for (int i = 0; i < 40 && Game.Level == "Battle"; i++)
 			{
@@ -46,12 +46,15 @@ namespace Tests
 			Assert.Equal("victory", Text("Result"));
 			Assert.True(Shows("BossIcon"));
 			Assert.Equal(11, Pref("Level"));
+			Game.Wait(10);
+			Assert.Equal((GameRunningData.m_pIns.m_Killed / 4 * 2).ToString(), Text("StageEXP"));
+			Assert.Equal(GameRunningData.m_pIns.m_Killed / 4 * 2, Pref("CurrentEXP"));
 		}
 
 		[Fact]
 		public void EachKindReachesTheFenceAttacksAndCanBeKilled()
 		{
-			EnterStage(45, 60);
+			EnterStage(45, ("Talent_01_Strength_Level", 30));
 			System.Collections.Generic.HashSet<string> attacked = new System.Collections.Generic.HashSet<string>();
 			System.Collections.Generic.HashSet<string> died = new System.Collections.Generic.HashSet<string>();
 			System.Collections.Generic.HashSet<EnemyBase> seen = new System.Collections.Generic.HashSet<EnemyBase>();
@@ -75,7 +78,7 @@ namespace Tests
 		[Fact]
 		public void AWonStageRewardsCoinsGemsAndEXPAndLevelsThePlayerUp()
 		{
-			EnterStage(1, 1, 48);
+			EnterStage(1, ("CurrentEXP", 48));
 			int gems = Pref("Gems");
 			Defend(150);
 			Assert.Equal("Result", Game.Level);
@@ -88,6 +91,34 @@ namespace Tests
 			Assert.Contains("LevelUp", AudioSource.Played);
 			Assert.Equal(48 + GameRunningData.m_pIns.m_Killed / 4 - 50, Pref("CurrentEXP"));
 			Assert.True(Shows("TouchToContinue"));
+		}
+
+		[Fact]
+		public void TheExtraEXPTalentsBonusIsAddedAfterTheBase()
+		{
+			EnterStage(1, ("Talent_08_ExtraEXP_Level", 19), ("CurrentEXP", 40));
+			Defend(150);
+			Game.Wait(10);
+			string[] shown = Text("StageEXP").Split(" + ");
+			Assert.Equal(2, shown.Length);
+			Assert.Equal(GameRunningData.m_pIns.m_Killed / 4, int.Parse(shown[0]));
+			Assert.Equal(2, Pref("PlayerLevel"));
+			Assert.Equal(40 + int.Parse(shown[0]) + int.Parse(shown[1]) - 50, Pref("CurrentEXP"));
+		}
+
+		[Fact]
+		public void ALostEleventhStageGetsNoBossEXP()
+		{
+			EnterStage(11);
+			Defend(20);
+			for (int i = 0; i < 40 && !Shows("GameOverUI"); i++) Game.Wait(5);
+			Game.Tap(480, 320);
+			Game.Wait(10);
+			int exp = GameRunningData.m_pIns.m_Killed / 4;
+			Assert.True(exp > 0);
+			Assert.Equal("  defeat", Text("Result"));
+			Assert.Equal(exp.ToString(), Text("StageEXP"));
+			Assert.Equal(exp, Pref("CurrentEXP"));
 		}
 	}
 }

@@ -108,10 +108,7 @@ namespace Tests
 		[Fact]
 		public void IceSlowsAndWindStopsTheEnemiesInRangeForTheirTimes()
 		{
-			EnterStage(20);
-			SetPref("CurrentMagicEquip_Ice", 0);
-			SetPref("CurrentMagicEquip_Thunder", 0);
-			Game.Press("SkillManager", "Init");
+			EnterStage(35, ("Talent_14_Ice_01_Level", 1), ("CurrentMagicEquip_Ice", 0), ("Talent_17_Thunder_01_Level", 1), ("CurrentMagicEquip_Thunder", 0));
 			Game.Wait(12);
 			EnemyBase enemy = Walking();
 			Cast("InvokeSkill_02", enemy.transform.position.x, enemy.transform.position.y);
@@ -144,8 +141,7 @@ namespace Tests
 			Game.Frames(2);
 			Assert.Equal(0, Pref("IceUsed"));
 			Assert.Equal(1f, Time.timeScale);
-			SetPref("CurrentMagicEquip_Fire", 2);
-			Game.Press("SkillManager", "Init");
+			EnterStage(1, ("Talent_13_Fire_03_Level", 1), ("CurrentMagicEquip_Fire", 2));
 			Game.Wait(10);
 			TheFence.m_MP = TheFence.m_BaseMP = 200;
 			Game.Press("SkillManager", "InvokeSkill_01");
@@ -199,7 +195,7 @@ namespace Tests
 		[Fact]
 		public void ABossAttackShakesTheCamera()
 		{
-			EnterStage(10, 12);
+			EnterStage(10, ("Talent_01_Strength_Level", 12));
 			Animation shake = GameObject.Find("MainCamera").GetComponent<Animation>();
 			for (int i = 0; i < 60 && GameObject.Find("EnemyYuanshirenBoss1(Clone)") == null; i++)
 				Defend(5);

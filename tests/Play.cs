@@ -29,8 +29,9 @@ namespace Tests
 		protected void StartPastTheTutorial(params (string key, int value)[] save)
 		{
 			if (Game == null) Start();
-			foreach (string key in new[] { "TeachTalent", "TeachMagic", "TeachWeapon" }) SetPref(key, 1);
+			foreach (string key in new[] { "TeachTalent", "TeachMagic", "TeachWeapon", "bExchange" }) SetPref(key, 1);
 			SetPref("Tutorial", 0);
+			PlayerPrefs.SetString("LastLoginDateTime", DateTime.Now.ToString());
 			foreach ((string key, int value) in save) SetPref(key, value);
 			Game.Frames(1);
 			Restart();
@@ -67,12 +68,13 @@ namespace Tests
 	/// <summary>A player in a stage.</summary>
 	public abstract class Stage : Play
 	{
-		/// <summary>A save past the tutorial at the given stage, and the stage entered.</summary>
-		protected void EnterStage(int level, int strength = 1, int exp = 0)
+		/// <summary>A save past the tutorial at the given stage, with these numbers, and the stage entered from the talent screen.</summary>
+		protected void EnterStage(int level, params (string key, int value)[] save)
 		{
-			StartPastTheTutorial(("CurrentEXP", exp), ("Level", level), ("Talent_01_Strength_Level", strength));
+			StartPastTheTutorial(save.Prepend(("Level", level)).ToArray());
+			GoToTalent();
 			Game.Press("UIController", "TalentPlay");
-			Game.Frames(2);
+			Game.Frames(3);
 			Assert.Equal("Battle", Game.Level);
 		}
 

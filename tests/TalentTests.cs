@@ -8,9 +8,6 @@ namespace Tests
 		/// <summary>A save past the tutorial with these numbers, and the talent screen opened from the status screen.</summary>
 		void OpenTalent(params (string key, int value)[] save)
 		{
-			Start();
-			SetPref("bExchange", 1);
-			PlayerPrefs.SetString("LastLoginDateTime", System.DateTime.Now.ToString());
 			StartPastTheTutorial(save);
 			GoToTalent();
 			Assert.Equal("Talent", Game.Level);
