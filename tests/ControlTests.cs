@@ -46,8 +46,7 @@ namespace Tests
 		[Fact]
 		public void AGemRaisesTheManaAndAtFullManaNoneIsSpent()
 		{
-			EnterStage(1);
-			SetPref("Gems", 3);
+			EnterStage(1, ("Gems", 3));
 			Game.Press("UIController", "Invoke_UseGem");
 			Assert.Equal(3, Pref("Gems"));
 			TheFence.m_MP = 20;
@@ -152,13 +151,12 @@ namespace Tests
 		[Fact]
 		public void TheSkillShadowsFollowTheMana()
 		{
-			EnterStage(1);
+			EnterStage(1, ("Gems", 1));
 			Game.Wait(10);
 			TheFence.m_MP = 50;
 			Assert.False(Shows("LowMana"));
 			Cast("InvokeSkill_01", 0, 0);
 			Assert.True(Shows("LowMana"));
-			SetPref("Gems", 1);
 			Game.Press("UIController", "Invoke_UseGem");
 			Game.Frames(1);
 			Assert.False(Shows("LowMana"));
@@ -167,6 +165,10 @@ namespace Tests
 		[Fact]
 		public void EscapePausesAStageAfterTheFirst()
 		{
+			EnterStage(1);
+			Game.Key("escape");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.False(Shows("PauseUI"));
 			EnterStage(2);
 			Game.Key("escape");
 			Assert.Equal(0f, Time.timeScale);

@@ -96,7 +96,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheOfferWallOpensAndAwardsNothing()
+		public void TheOfferWallOpensAndItsOKLeadsBackToTheMainPanel()
 		{
 			Start();
 			Game.Tap(480, 320);
@@ -104,7 +104,9 @@ namespace Tests
 			Game.Press("MenuManager", "Invoke_OpenOfferwall");
 			Assert.Equal(opened + 1, TapjoyPlugin.OpenedCount);
 			Game.Wait(2);
-			Assert.Equal(150, Pref("Coins"));
+			Assert.False(Shows("MainPanel"));
+			Game.Press("MenuManager", "Callback_TapjoyTipGroup_OK");
+			Assert.True(Shows("MainPanel"));
 		}
 	}
 }

@@ -149,7 +149,7 @@ namespace Tests
 			OpenTalent(("Gems", 1));
 			PlayerPrefs.SetString("LastLoginDateTime", "01/01/0001");
 			SetPref("bExchange", 0);
-			Game.Press("UIController", "Talent2Status");
+			Game.Key("escape");
 			Game.Frames(3);
 			Game.Press("UIController", "Status2Talent");
 			Game.Wait(3);
@@ -157,7 +157,7 @@ namespace Tests
 			Game.Press("TalentManager", "Invoke_DayliyDone");
 			Assert.Equal(4, Pref("Gems"));
 			Assert.False(Shows("DailyGroup"));
-			Game.Press("UIController", "Talent2Status");
+			Game.Key("escape");
 			Game.Frames(3);
 			Game.Press("UIController", "Status2Talent");
 			Game.Wait(3);

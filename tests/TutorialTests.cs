@@ -157,7 +157,7 @@ namespace Tests
 			Assert.Equal(1, Pref("TeachMagic"));
 
 			Game.Press("TalentManager", "LevelAdd");
-			Game.Press("UIController", "Talent2Status");
+			Game.Key("escape");
 			Game.Frames(3);
 			Game.Press("UIController", "Status2Talent");
 			Game.Frames(3);
@@ -169,9 +169,9 @@ namespace Tests
 			Assert.Equal(1, Pref("TeachWeapon"));
 			Assert.Equal(1, Pref("CurrentEquip"));
 
-			Game.Press("UIController", "Talent2Status");
+			Game.Key("escape");
 			Game.Frames(3);
-			Game.Press("UIController", "Invoke_Menu");
+			Game.Key("escape");
 			Game.Tap(480, 320);
 			Game.Press("MenuManager", "Invoke_Start");
 			Game.Frames(1);
@@ -248,7 +248,7 @@ namespace Tests
 			Assert.Equal(-1, GameRunningData.m_pIns.g_TeachStep_Talent);
 			Game.Press("TalentManager", "ReTeach_Talent");
 			Assert.Equal(0, Pref("TeachTalent"));
-			Game.Press("UIController", "Talent2Status");
+			Game.Key("escape");
 			Game.Frames(3);
 			Game.Press("UIController", "Status2Talent");
 			Game.Frames(3);

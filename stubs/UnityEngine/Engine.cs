@@ -174,17 +174,20 @@ namespace UnityEngine
 			s_Invokes.Add(new Call { Target = target, Method = method, Time = Time.time + delay });
 		}
 
-		/// <summary>SendMessage: every script of the object that has the method gets the call.</summary>
+		/// <summary>SendMessage: every script of the active object that has the method gets the call; a
+		/// value may go to a method without a parameter, but no call without one to a method that takes one.</summary>
 		internal static bool Send(GameObject go, string method, object value, bool hasValue, bool requireReceiver)
 		{
 			bool received = false;
 			foreach (Component c in go.m_Components.ToArray())
 			{
-				if (!(c is MonoBehaviour mb) || c.m_Destroyed) continue;
-				MethodInfo m = Find(c.GetType(), method, hasValue ? 1 : 0) ?? Find(c.GetType(), method, hasValue ? 0 : 1);
+				if (!(c is MonoBehaviour mb) || c.m_Destroyed || !go.activeInHierarchy) continue;
+				MethodInfo m = Find(c.GetType(), method, hasValue ? 1 : 0) ?? (hasValue ? Find(c.GetType(), method, 0) : null);
+				if (m == null && !hasValue && Find(c.GetType(), method, 1) != null)
+					Log("Error: failed to call " + c.GetType().Name + "." + method + " with no parameter: it requires one");
 				if (m == null) continue;
 				received = true;
-				object[] args = m.GetParameters().Length == 0 ? null : new[] { hasValue ? value : null };
+				object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
 				Guard(() => m.Invoke(mb, args), c.GetType().Name + "." + method);
 			}
 			if (!received && requireReceiver)
