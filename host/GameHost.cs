@@ -73,25 +73,23 @@ namespace Host
 
 		/// <summary>What a UI button does the moment the finger touches it: the method on the scripts of the
 		/// active object of that name. The frames run with the next command.</summary>
-		public bool Press(string objectName, string method, string arg = null)
+		public void Press(string objectName, string method, string arg = null)
 		{
 			GameObject go = GameObject.Find(objectName);
-			if (go == null) { Engine.Log("press: no active object " + objectName); return false; }
+			if (go == null) { Engine.Log("press: no active object " + objectName); return; }
 			if (arg == null) go.SendMessage(method);
 			else if (int.TryParse(arg, out int i)) go.SendMessage(method, i);
 			else if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) go.SendMessage(method, f);
 			else go.SendMessage(method, arg);
-			return true;
 		}
 
-		public bool Type(string objectName, string text)
+		public void Type(string objectName, string text)
 		{
 			GameObject go = GameObject.Find(objectName);
 			UITextField field = go == null ? null : go.GetComponent<UITextField>();
-			if (field == null) { Engine.Log("type: no active text field " + objectName); return false; }
+			if (field == null) { Engine.Log("type: no active text field " + objectName); return; }
 			field.Commit(text);
 			Engine.Step();
-			return true;
 		}
 
 		public string Show()

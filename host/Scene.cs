@@ -27,10 +27,10 @@ namespace Host
 			return Obj(name, parent, tag).AddComponent<T>();
 		}
 
-		public static GameObject[] Objs(string prefix, int count, GameObject parent, bool active = true)
+		public static GameObject[] Objs(string prefix, int count, GameObject parent)
 		{
 			GameObject[] list = new GameObject[count];
-			for (int i = 0; i < count; i++) list[i] = Obj(prefix + "_" + i.ToString("00"), parent, null, active);
+			for (int i = 0; i < count; i++) list[i] = Obj(prefix + "_" + i.ToString("00"), parent);
 			return list;
 		}
 

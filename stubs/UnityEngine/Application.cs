@@ -5,12 +5,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public class AsyncOperation
-	{
-		public bool isDone { get { return Application.loadedLevelName == m_Level; } }
-		internal string m_Level;
-	}
-
 	public static class Application
 	{
 		public static string loadedLevelName { get; internal set; }
@@ -19,11 +13,7 @@ namespace UnityEngine
 
 		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
 
-		public static AsyncOperation LoadLevelAsync(string levelName)
-		{
-			Engine.RequestLevel(levelName);
-			return new AsyncOperation { m_Level = levelName };
-		}
+		public static void LoadLevelAsync(string levelName) { Engine.RequestLevel(levelName); }
 
 		public static void Quit() { Engine.QuitRequested = true; Engine.Log("Application.Quit"); }
 

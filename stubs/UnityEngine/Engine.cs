@@ -23,7 +23,6 @@ namespace UnityEngine
 
 		/// <summary>The length of one frame in real seconds; game time runs it times Time.timeScale.</summary>
 		public static float FrameLength = 1f / 30f;
-		public static int Frame { get; private set; }
 		public static int ExceptionCount { get; private set; }
 		public static bool QuitRequested;
 		public static Action<string> Log = s => Console.Error.WriteLine(s);
@@ -35,7 +34,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in s_Objects.ToArray()) Kill(go);
 			s_Objects.Clear(); s_Dead.Clear(); s_Invokes.Clear(); s_Posted.Clear(); s_Contacts.Clear(); s_Levels.Clear();
-			s_NextLevel = null; s_Building = 0; Frame = 0; ExceptionCount = 0; QuitRequested = false;
+			s_NextLevel = null; s_Building = 0; ExceptionCount = 0; QuitRequested = false;
 			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0; Time.timeScale = 1;
 			Application.loadedLevelName = null;
 			AudioSource.Played.Clear();
@@ -93,7 +92,6 @@ namespace UnityEngine
 
 		public static void Step()
 		{
-			Frame++;
 			Time.deltaTime = FrameLength * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += FrameLength;
