@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -75,6 +76,17 @@ namespace Tests
 			Assert.True(TheFence.m_HP < TheFence.m_BaseHP);
 		}
 	
+		[Fact]
+		public void FromStage33OnlyTheXingXingGroupsAreSmaller()
+		{
+			EnterStage(45);
+			LevelLogicInfo info = (LevelLogicInfo)typeof(EnemyManager).GetField("m_LevelLogicInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(EnemyManager.m_pInstance);
+			SpawnInfo[] groups = info.m_SpawnInfo.Where(s => s.m_bSuperWave).ToArray();
+			int size = (int)(2.5f + 45 * 0.15f);
+			Assert.True(groups.Count(s => s.m_Type == 23) > 1);
+			Assert.All(groups, s => Assert.Equal(s.m_Type == 23 ? (int)(size * 0.6f) : size, s.m_EnemyCount));
+		}
+
 		[Fact]
 		public void AWonStageRewardsCoinsGemsAndEXPAndLevelsThePlayerUp()
 		{

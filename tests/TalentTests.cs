@@ -226,6 +226,8 @@ namespace Tests
 			Assert.Equal(2, Pref("Talent_01_Strength_Level"));
 			Game.Press("TalentManager", "ResetTalent");
 			Assert.Equal(1, Pref("Talent_01_Strength_Level"));
+			Assert.Equal(45, GameRunningData.m_pIns.Ice_01);
+			Assert.Equal(200, GameRunningData.m_pIns.Thunder_03);
 			Game.Press("TalentManager", "ResetGold");
 			Assert.Equal(150, Pref("Coins"));
 			Assert.Equal(2, Pref("Gems"));

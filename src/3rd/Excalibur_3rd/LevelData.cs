@@ -308,6 +308,7 @@ public class LevelStaticData
           dragonCount = 0;
         } // 飞龙总排数最多为3,取消占位置黑不能走动.
         spawnCounter = 0; // clean0
+        float groupFactor = 1f;
         if (Level == 1) {
           spawnPercent = UnityEngine.Random.Range(2, 3);
         } else if (Level == 2 || Level == 3) {
@@ -332,14 +333,14 @@ public class LevelStaticData
           }
 
           if (Level >= 33 && randNum == 23) {
-            spawnPercent = (int)(spawnPercent * 0.6f);
+            groupFactor = 0.6f;
           }
 
         }
         if (randNum == 24) {
           randNum = 18; // 集体刷怪时不出飞龙,改变阵营为yuanshiren.
         }
-        m_LevelInfo.m_SpawnInfo[i] = new SpawnInfo((int)spawnPercent);
+        m_LevelInfo.m_SpawnInfo[i] = new SpawnInfo((int)(spawnPercent * groupFactor));
         m_LevelInfo.m_SpawnInfo[i].m_bSuperWave = true;
         m_LevelInfo.m_SuperWaveFlag[enemyKind] = true;
       } else {

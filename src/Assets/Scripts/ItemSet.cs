@@ -853,7 +853,7 @@ public class Ice_01: TalentBase
 		}
 		
 		m_value = new int[MAXLEVEL];
-		m_value[1] = 45;			
+		m_value[0] = 45;			
 		for (int i = 1; i<MAXLEVEL; i++)
 		{
 			m_value[i] += m_value[i-1] + 45;
@@ -927,7 +927,7 @@ public class Ice_02: TalentBase
 		}
 		
 		m_value = new int[MAXLEVEL];
-		m_value[1] = 120;			
+		m_value[0] = 120;			
 		for (int i = 1; i<MAXLEVEL; i++)
 		{
 			m_value[i] += m_value[i-1] + 75;
@@ -1001,7 +1001,7 @@ public class Ice_03: TalentBase
 		}
 		
 		m_value = new int[MAXLEVEL];
-		m_value[1] = 300;			
+		m_value[0] = 300;			
 		for (int i = 1; i<MAXLEVEL; i++)
 		{
 			m_value[i] += m_value[i-1] + 100;
@@ -1072,7 +1072,7 @@ public class Thunder_01: TalentBase
 		}
 		
 		m_value = new int[MAXLEVEL];
-		m_value[1] = 30;			
+		m_value[0] = 30;			
 		for (int i = 1; i<MAXLEVEL; i++)
 		{
 			m_value[i] += m_value[i-1] + 30;
@@ -1145,7 +1145,7 @@ public class Thunder_02: TalentBase
 		}
 		
 		m_value = new int[MAXLEVEL];
-		m_value[1] = 80;			
+		m_value[0] = 80;			
 		for (int i = 1; i<MAXLEVEL; i++)
 		{
 			m_value[i] += m_value[i-1] + 50;
@@ -1218,7 +1218,7 @@ public class Thunder_03: TalentBase
 		}
 		
 		m_value = new int[MAXLEVEL];
-		m_value[1] = 200;			
+		m_value[0] = 200;			
 		for (int i = 1; i<MAXLEVEL; i++)
 		{
 			m_value[i] += m_value[i-1] + 60;

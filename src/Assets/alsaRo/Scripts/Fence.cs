@@ -221,6 +221,7 @@ public class Fence : MonoBehaviour {
 			}
 
 			FENCE_STATE fenceStateHeal = ComputeState();
+			UIFresh();
 			if (fenceStateHeal != m_State)
 			{
 				ChangeState(fenceStateHeal);

@@ -22,7 +22,8 @@ public class HPManager : MonoBehaviour
 	void Create(GameObject obj)
 	{
 		HP_List[0].active = true;
-		obj.SendMessage("BundleHP", HP_List[0]);	}
+		obj.SendMessage("BundleHP", HP_List[0]);
+		HP_List.RemoveAt(0);	}
 
 	void RecoverHP()
 	{

@@ -83,11 +83,11 @@ public class EnemyStateMove : EnemyStateBase
 				m_Enemy.m_Direction.y = 0;
 			}
 			
-			if ( !m_Enemy.bJiTui )
+			if ( !m_Enemy.bJiTui && m_Enemy.m_MoveType != MOVE_TYPE.MOVE_CROSS )
 			{
 				m_Enemy.m_Direction.x = -1;
 			}
-			else
+			else if ( m_Enemy.bJiTui )
 			{
 				m_Enemy.m_Direction.x = 1;
 			}	

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class LogoController : MonoBehaviour
 {
-	private float m_WaitingTime;
+	public float m_WaitingTime;
 
 	private float currentWaitingTime;
 
