@@ -1,4 +1,3 @@
-using System;
 using EasyMotion2D;
 using UnityEngine;
 
@@ -182,7 +181,7 @@ public class GameUIController : MonoBehaviour
 		if (!GameRunningData.m_pIns.gLoading)
 		{
 			GameRunningData.m_pIns.m_State = UI_STATE.UI_STATUS;
-			Debug.Log((object)(":    GameRunningData.m_pIns.m_State" + GameRunningData.m_pIns.m_State));
+			Debug.Log(":    GameRunningData.m_pIns.m_State" + GameRunningData.m_pIns.m_State);
 			GameRunningData.m_pIns.gLoading = true;
 			LodingGroup.SetActive(true);
 			Application.LoadLevelAsync("MainMenu");
@@ -203,7 +202,7 @@ public class GameUIController : MonoBehaviour
 	{
 		if (Application.loadedLevelName == "Talent")
 		{
-			TapjoyManager.m_pIns.m_GameUIController = base.gameObject;
+			TapjoyManager.m_pIns.m_GameUIController = gameObject;
 		}
 		LodingGroup.SetActive(false);
 		bGameOver = false;
@@ -263,7 +262,7 @@ public class GameUIController : MonoBehaviour
 		{
 			m_pUIPanelManager.BringIn("PanelTemple");
 		}
-		if (bStartCreate && (bool)m_MonsterProgress && m_MonsterProgress.Value > fProgressDes && m_MonsterProgress.Value <= 0.05f)
+		if (bStartCreate && m_MonsterProgress && m_MonsterProgress.Value > fProgressDes && m_MonsterProgress.Value <= 0.05f)
 		{
 			m_MonsterProgress.Value = 0.05f;
 		}
@@ -333,12 +332,12 @@ public class GameUIController : MonoBehaviour
 		m_DelayTime = 0f;
 		m_EnterResult = false;
 		fProgressDes = 0f;
-		int num = PlayerPrefs.GetInt("Level");
-		float num2 = 55f + (float)num * 105f / (float)GameRunningData.m_pIns.MAX_STAGE;
-		ProgressMoveSpeed = 1f / (num2 * 0.95f);
+		int level = PlayerPrefs.GetInt("Level");
+		float progressTime = 55f + level * 105f / GameRunningData.m_pIns.MAX_STAGE;
+		ProgressMoveSpeed = 1f / (progressTime * 0.95f);
 		GameRunningData.m_pIns.m_Killed = 0;
 		FreshCoins();
-		if ((bool)Coins)
+		if (Coins)
 		{
 			Coins.text = PlayerPrefs.GetInt("Coins") + string.Empty;
 		}
@@ -527,14 +526,9 @@ public class GameUIController : MonoBehaviour
 		m_DebugGroup.SendMessage("DebugFinish");
 		MenuManager.SendMessage("ShowBackground");
 		MenuManager.SendMessage("StopRoll");
-		GameObject gameObject = GameObject.FindGameObjectWithTag("Debug");
-		gameObject.SendMessage("ChangeConter", false);
+		GameObject.FindGameObjectWithTag("Debug").SendMessage("ChangeConter", false);
 		Vector3 position = StagePanel.transform.position;
-		float x = position.x + 3000f;
-		Vector3 position2 = StagePanel.transform.position;
-		float y = position2.y;
-		Vector3 position3 = StagePanel.transform.position;
-		StagePanel.transform.position = new Vector3(x, y, position3.z);
+		StagePanel.transform.position = new Vector3(position.x + 3000f, position.y, position.z);
 	}
 
 	private void HideTalent()
@@ -564,13 +558,8 @@ public class GameUIController : MonoBehaviour
 
 	private void HideMonsterProgress()
 	{
-		GameObject monsterProgressObject = m_MonsterProgressObject;
-		float x = monsterProgressObject.transform.position.x;
 		Vector3 position = m_MonsterProgressObject.transform.position;
-		float x2 = x;
-		float num = position.y + 50f;
-		Vector3 position2 = m_MonsterProgressObject.transform.position;
-		monsterProgressObject.transform.position = new Vector3(x2, num, position2.z);
+		m_MonsterProgressObject.transform.position = new Vector3(position.x, position.y + 50f, position.z);
 	}
 
 	private void ShowMonsterProgress()
@@ -611,8 +600,7 @@ public class GameUIController : MonoBehaviour
 		SkillManager.SendMessage("InitAll");
 		SkillManager.SendMessage("Init");
 		SkillManager.SendMessage("RestartAll");
-		GameObject gameObject = GameObject.FindGameObjectWithTag("Debug");
-		gameObject.SendMessage("ChangeConter", true);
+		GameObject.FindGameObjectWithTag("Debug").SendMessage("ChangeConter", true);
 		m_DebugManager.SendMessage("SetbControllerDebug", true);
 		MusicController.m_pIns.PlayMusicByIndex(2, true);
 		StartCreateEnemy();
@@ -627,13 +615,10 @@ public class GameUIController : MonoBehaviour
 
 	private void ClearEffect()
 	{
-		GameObject gameObject = GameObject.FindWithTag("SkillUIController");
-		gameObject.SendMessage("StopCreate");
-		GameObject[] array = GameObject.FindGameObjectsWithTag("FireBomb");
-		GameObject[] array2 = array;
-		foreach (GameObject gameObject2 in array2)
+		GameObject.FindWithTag("SkillUIController").SendMessage("StopCreate");
+		foreach (GameObject fireBomb in GameObject.FindGameObjectsWithTag("FireBomb"))
 		{
-			UnityEngine.Object.Destroy(gameObject2);
+			Destroy(fireBomb);
 		}
 	}
 
@@ -645,8 +630,7 @@ public class GameUIController : MonoBehaviour
 			{
 				if (GameRunningData.m_pIns.g_TeachStep == 4 && Time.timeScale < 0.0001f)
 				{
-					GameObject gameObject = GameObject.Find("TutorialManager");
-					gameObject.SendMessage("TeachUseMeatFinish");
+					GameObject.Find("TutorialManager").SendMessage("TeachUseMeatFinish");
 				}
 				else
 				{
@@ -657,10 +641,10 @@ public class GameUIController : MonoBehaviour
 			if (gems > 0)
 			{
 				Fence fence = Fence.GetComponent("Fence") as Fence;
-				if ((float)fence.m_MP < fence.m_BaseMP)
+				if (fence.m_MP < fence.m_BaseMP)
 				{
 					MsgRecoverMana msgRecoverMana = new MsgRecoverMana();
-					msgRecoverMana.m_Mana = (int)((float)GameRunningData.m_pIns.UseMeatRecoverMana * (1f + (float)GameRunningData.m_pIns.g_ExtraMana * 0.01f)) + 1;
+					msgRecoverMana.m_Mana = (int)(GameRunningData.m_pIns.UseMeatRecoverMana * (1f + GameRunningData.m_pIns.g_ExtraMana * 0.01f)) + 1;
 					Fence.SendMessage("MSG_Game", msgRecoverMana);
 					gems--;
 					PlayerPrefs.SetInt("Gems", gems);
@@ -669,7 +653,7 @@ public class GameUIController : MonoBehaviour
 				}
 				else
 				{
-					Debug.Log((object)":  Enough Mana  ");
+					Debug.Log(":  Enough Mana  ");
 				}
 			}
 		}
@@ -677,7 +661,7 @@ public class GameUIController : MonoBehaviour
 
 	private void test()
 	{
-		Debug.Log((object)"test :    ");
+		Debug.Log("test :    ");
 	}
 
 	private void EnterStatus()
@@ -685,7 +669,7 @@ public class GameUIController : MonoBehaviour
 		AudioManager.m_pIns.UpdateMusicVolume(1f);
 		if (GameRunningData.m_pIns.g_TeachStep_Talent >= 0)
 		{
-			Debug.Log((object)":   GameRunningData.m_pIns.g_TeachStep_Talent >=0 ");
+			Debug.Log(":   GameRunningData.m_pIns.g_TeachStep_Talent >=0 ");
 		}
 		SoundController.m_pIns.PlaySoundByName("Button_Menu");
 		StatusManager.SendMessage("OpenStatus");
@@ -758,10 +742,10 @@ public class GameUIController : MonoBehaviour
 		}
 		else if (GameRunningData.m_pIns.m_State == UI_STATE.UI_SHOP)
 		{
-			GameObject gameObject = GameObject.Find("ShopManager");
-			if (gameObject != null)
+			GameObject shopManager = GameObject.Find("ShopManager");
+			if (shopManager != null)
 			{
-				gameObject.SendMessage("FreshUI");
+				shopManager.SendMessage("FreshUI");
 			}
 		}
 	}
