@@ -40,13 +40,13 @@ public class MainMenuUIController : MonoBehaviour
 	{
 		if (m_MusicBtn != null)
 		{
-			int musicState = ((!GameRunningData.m_pIns.m_bMusicOn) ? 1 : 0);
+			int musicState = !GameRunningData.m_pIns.m_bMusicOn ? 1 : 0;
 			m_MusicBtn.SetToggleState(musicState);
 		}
 		if (m_SoundBtn != null)
 		{
-			int num = ((!GameRunningData.m_pIns.m_bSoundOn) ? 1 : 0);
-			m_SoundBtn.SetToggleState(num);
+			int soundState = !GameRunningData.m_pIns.m_bSoundOn ? 1 : 0;
+			m_SoundBtn.SetToggleState(soundState);
 		}
 		OpenPanel("OptionPanel");
 	}
@@ -58,14 +58,12 @@ public class MainMenuUIController : MonoBehaviour
 
 	public void Invoke_Music()
 	{
-		bool flag = !GameRunningData.m_pIns.m_bMusicOn;
-		GameRunningData.m_pIns.ChangeMusic(flag);
+		GameRunningData.m_pIns.ChangeMusic(!GameRunningData.m_pIns.m_bMusicOn);
 	}
 
 	public void Invoke_Sound()
 	{
-		bool flag = !GameRunningData.m_pIns.m_bSoundOn;
-		GameRunningData.m_pIns.ChangeSound(flag);
+		GameRunningData.m_pIns.ChangeSound(!GameRunningData.m_pIns.m_bSoundOn);
 	}
 
 	private void OpenPanel(string panelName)
@@ -141,19 +139,19 @@ public class MainMenuUIController : MonoBehaviour
 
 	public void Invoke_EulaAction()
 	{
-		Debug.Log((object)"Invoke_EulaAction");
+		Debug.Log("Invoke_EulaAction");
 		Application.OpenURL("http://legal.example/legalapp/mobileeula/US/en/GM/");
 	}
 
 	public void Invoke_PrivacyAction()
 	{
-		Debug.Log((object)"Invoke_PrivacyAction");
+		Debug.Log("Invoke_PrivacyAction");
 		Application.OpenURL("http://legal.example/legalapp/WEBPRIVACY/US/en/PC/");
 	}
 
 	public void Invoke_TermsAction()
 	{
-		Debug.Log((object)"Invoke_TermsAction");
+		Debug.Log("Invoke_TermsAction");
 		Application.OpenURL("http://legal.example/legalapp/WEBTERMS/US/en/PC/");
 	}
 
