@@ -18,7 +18,7 @@ public class DebugScript : MonoBehaviour {
 	public SpriteText FPS_Text;
 
 	private float time=0;
-	private int c=0;
+	private int frames=0;
 	
 	
 	
@@ -70,7 +70,7 @@ public class DebugScript : MonoBehaviour {
 			WaveNumber.Text = string.Empty;
 			return;
 		}
-		WaveNumber.Text =  ((int)(current+1) ).ToString() + " / " +  GameRunningData.m_pIns.g_MaxWave;
+		WaveNumber.Text =  (current+1).ToString() + " / " +  GameRunningData.m_pIns.g_MaxWave;
 	}
 	
 	private float TimeConter = 0;
@@ -113,11 +113,11 @@ public class DebugScript : MonoBehaviour {
 
 	// 计算FPS
 	private  void CheckFPS(){
-		c++;
+		frames++;
 		if (Time.realtimeSinceStartup - time >1){
-			FPS_Text.Text = "FPS:"+c;
+			FPS_Text.Text = "FPS:"+frames;
 			time = Time.realtimeSinceStartup;
-			c=0;
+			frames=0;
 			
 		}
 	}

@@ -16,7 +16,7 @@ public class TimeScale : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		text = GetComponent<BitmapFontTextRenderer>() as BitmapFontTextRenderer;
+		text = GetComponent<BitmapFontTextRenderer>();
 		time = Time.realtimeSinceStartup;
 		bEdit = false;
 	}
