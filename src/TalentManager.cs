@@ -2682,7 +2682,7 @@ public class TalentManager : MonoBehaviour {
                 {
                     fOffset = OrigPosition.x - m_Camera.WorldToScreenPoint(touchPos).x;
                     fOffset = fOffset * -Time.deltaTime * TabMoveSpeed;
-                    float tempX = fOffset + (float)this.MovementTable.transform.position.x;
+                    float tempX = fOffset + MovementTable.transform.position.x;
 
                     if (tempX > Table_MaxX)
                     {
@@ -2693,7 +2693,7 @@ public class TalentManager : MonoBehaviour {
                     {
                         tempX = Table_MinX;
                     }
-                    this.MovementTable.transform.position = new Vector3(tempX, (float)this.MovementTable.transform.position.y, (float)this.MovementTable.transform.position.z);
+                    MovementTable.transform.position = new Vector3(tempX, MovementTable.transform.position.y, MovementTable.transform.position.z);
                     OrigPosition = m_Camera.WorldToScreenPoint(touchPos);
                 }
             }
@@ -2723,7 +2723,7 @@ public class TalentManager : MonoBehaviour {
                 {
                     fOffset = OrigPosition.x - m_Camera.WorldToScreenPoint(touchPos).x;
                     fOffset = fOffset * -Time.deltaTime * TabMoveSpeed;
-                    float tempX = fOffset + (float)this.MovementTable.transform.position.x;
+                    float tempX = fOffset + MovementTable.transform.position.x;
 
                     if (tempX > Table_MaxX)
                     {
@@ -2734,7 +2734,7 @@ public class TalentManager : MonoBehaviour {
                     {
                         tempX = Table_MinX;
                     }
-                    this.MovementTable.transform.position = new Vector3(tempX, (float)this.MovementTable.transform.position.y, (float)this.MovementTable.transform.position.z);
+                    MovementTable.transform.position = new Vector3(tempX, MovementTable.transform.position.y, MovementTable.transform.position.z);
                     OrigPosition = m_Camera.WorldToScreenPoint(touchPos);
                 }
             }

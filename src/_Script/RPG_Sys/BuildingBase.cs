@@ -67,7 +67,7 @@ public class Building_01_BigBoss : BuildingBase
 	public Building_01_BigBoss ()
 	{
 		m_Name 			= "Big Boss";
-		m_MaxLevel 		= 6;
+		m_MaxLevel 		= MAXLEVEL;
 		RequireList 	= new int[]	{0, 50000, 100000, 200000, 1000000, 2000000	};
 		ValueList  		= new int[]	{0, 	1, 	2, 	3, 	4, 	5	};
 		Index 			= 0;
@@ -79,7 +79,7 @@ public class Building_02_GreatMage : BuildingBase
 	public Building_02_GreatMage ()
 	{
 		m_Name 			= "Archmage";
-		m_MaxLevel 		= 6;
+		m_MaxLevel 		= MAXLEVEL;
 		RequireList 	= new int[]	{0, 30, 60, 120, 180, 300 };
 		ValueList  		= new int[]	{0, 10, 20, 30,  40,  60  };
 		Index 			= 1;
@@ -91,7 +91,7 @@ public class Building_03_MonsterHunter : BuildingBase
 	public Building_03_MonsterHunter ()
 	{
 		m_Name 			= "Monster Hunter";
-		m_MaxLevel 		= 6;
+		m_MaxLevel 		= MAXLEVEL;
         RequireList  	= new int[] { 0, 2000, 50000, 20000, 80000, 200000 };
 		ValueList  		= new int[]	{0, 	5, 	6, 	7, 	8, 	10	};
 		Index 			= 2;
@@ -102,7 +102,7 @@ public class Building_05_FireMaster : BuildingBase
 	public Building_05_FireMaster ()
 	{
 		m_Name 			= "Fire Mage";
-		m_MaxLevel 		= 6;
+		m_MaxLevel 		= MAXLEVEL;
 		RequireList 	= new int[]	{0, 50, 100, 200, 500, 1000	};
 		ValueList  		= new int[]	{0, 10, 15, 20, 25, 35	};
 		Index 			= 4;
@@ -113,7 +113,7 @@ public class Building_06_IceMaster : BuildingBase
 	public Building_06_IceMaster ()
 	{
 		m_Name 			= "Ice Mage";
-		m_MaxLevel 		= 6;
+		m_MaxLevel 		= MAXLEVEL;
 		RequireList 	= new int[]	{0, 50, 100, 200, 500, 1000	};
 		ValueList  		= new int[]	{0, 10, 15, 20, 25, 35	};
 		Index 			= 5;
@@ -124,7 +124,7 @@ public class Building_07_ThunderMaster : BuildingBase
 	public Building_07_ThunderMaster ()
 	{
 		m_Name 			= "Wind Mage";
-		m_MaxLevel 		= 6;
+		m_MaxLevel 		= MAXLEVEL;
 		RequireList 	= new int[]	{0, 50, 100, 200, 500, 1000	};
 		ValueList  		= new int[]	{0, 10, 15, 20, 25, 35	};
 		Index 			= 6;
@@ -136,7 +136,7 @@ public class Building_04_Defender : BuildingBase
 	public Building_04_Defender ()
 	{
 		m_Name 			= "Conqueror";
-		m_MaxLevel 		= 6;
+		m_MaxLevel 		= MAXLEVEL;
 		RequireList 	= new int[]	{0, 50, 100, 200, 400, 800	};
 		ValueList  		= new int[]	{0, 5, 10, 15, 20, 30	};
 		Index 			= 3;

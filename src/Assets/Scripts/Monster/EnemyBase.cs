@@ -146,7 +146,7 @@ public class EnemyBase : MonoBehaviour
 
         pUI = GameObject.FindGameObjectWithTag("UIController");
 		
-        int count = (int)(GameRunningData.m_pIns.m_CurrentStage/3);
+        int count = GameRunningData.m_pIns.m_CurrentStage/3;
 		if(count>70)
         {
 			count = 70;
