@@ -1,4 +1,3 @@
-using EasyMotion2D;
 using UnityEngine;
 
 public class LogoController : MonoBehaviour
@@ -22,7 +21,7 @@ public class LogoController : MonoBehaviour
 	private void Update()
 	{
 		currentWaitingTime += Time.deltaTime;
-		if (!(currentWaitingTime < m_WaitingTime) && !bLoading)
+		if (currentWaitingTime >= m_WaitingTime && !bLoading)
 		{
 			bLoading = true;
 			Application.LoadLevelAsync("MainMenu");

@@ -10,32 +10,32 @@ public class EnemyYuanShiRen : EnemyBase
             return;
         }
 
-		int adjushpv = 0;
-		adjushpv = EnemyData.BaseHP_YuanShiRen;
+		int adjustHpValue = 0;
+		adjustHpValue = EnemyData.BaseHP_YuanShiRen;
 		
 		if( GameRunningData.m_pIns.m_CurrentStage < 3)
 		{
-			adjushpv = adjushpv - 10;
+			adjustHpValue = adjustHpValue - 10;
 		}
 		
 		if (GameRunningData.m_pIns.m_CurrentStage >= 4)
 		{
-			adjushpv = adjushpv + 20;
+			adjustHpValue = adjustHpValue + 20;
 		}
 		if (GameRunningData.m_pIns.m_CurrentStage >= 8)
 		{
-			adjushpv = adjushpv + 10;
+			adjustHpValue = adjustHpValue + 10;
 		}
 		if (GameRunningData.m_pIns.m_CurrentStage >= 12)
 		{
-			adjushpv = adjushpv + 20;
+			adjustHpValue = adjustHpValue + 20;
 		}
 		if (GameRunningData.m_pIns.m_CurrentStage >= 13)
 		{
-			adjushpv = adjushpv + 10;
+			adjustHpValue = adjustHpValue + 10;
 		}
 		
-        m_BaseHP = (int)((GameRunningData.m_pIns.m_CurrentStage - 1) * m_HPAddRate) + adjushpv;
+        m_BaseHP = (int)((GameRunningData.m_pIns.m_CurrentStage - 1) * m_HPAddRate) + adjustHpValue;
 		if( GameRunningData.m_pIns.m_CurrentStage == 1)
 		{
 		 	m_BaseHP = m_BaseHP / 2;
