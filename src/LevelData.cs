@@ -108,22 +108,22 @@ public class LevelStaticData
     m_LevelInfo.m_BossLevel = true; // 标记为Boss关
     m_LevelInfo.m_LevelID = 1;// 标记为1
     int[] bossTypes = new int[11] { 25, 30, 26, 31, 27, 32, 28, 33, 29, 34, 35 };
-    int addTime = 0;
+    int bossType = 0;
 
     // 最后两个Boss
     if (subLevel == 0 || subLevel == 9) {
       if (currentLevel == 800) {
-        addTime = bossTypes[10]; // 600~800 3个大关,最后出星星.
+        bossType = bossTypes[10]; // 600~800 3个大关,最后出星星.
       }
       else if (subLevel == 0) {
-        addTime = bossTypes[9]; //900
+        bossType = bossTypes[9]; //900
       }
       else {
-        addTime = bossTypes[8]; // 800
+        bossType = bossTypes[8]; // 800
       }
       m_LevelInfo.m_SpawnInfo[0] = new SpawnInfo(1);
       m_LevelInfo.m_SpawnInfo[0].m_EnemyCount = 1;
-      m_LevelInfo.m_SpawnInfo[0].m_Type = addTime;
+      m_LevelInfo.m_SpawnInfo[0].m_Type = bossType;
 
       return m_LevelInfo;
     }
@@ -132,28 +132,28 @@ public class LevelStaticData
     int bossIndex = 0;
     if (time == 1) {
       bossIndex = subLevel - 1; // 100~800这五个关数,要么刷1个小Boss,,,小Boss索引: bossIndex 临界值 0~7
-      addTime = bossTypes[bossIndex];
+      bossType = bossTypes[bossIndex];
       m_LevelInfo.m_SpawnInfo[0] = new SpawnInfo(1);//target
       m_LevelInfo.m_SpawnInfo[0].m_EnemyCount = 1;
-      m_LevelInfo.m_SpawnInfo[0].m_Type = addTime;
+      m_LevelInfo.m_SpawnInfo[0].m_Type = bossType;
     }
 
     else {//600~700这两个大关数,要么刷两个小Boss.
       bossIndex = subLevel - 1;
-      addTime = bossTypes[bossIndex];
+      bossType = bossTypes[bossIndex];
       m_LevelInfo.m_SpawnInfo[0] = new SpawnInfo(1);
       m_LevelInfo.m_SpawnInfo[0].m_EnemyCount = 1;
-      m_LevelInfo.m_SpawnInfo[0].m_Type = addTime;
+      m_LevelInfo.m_SpawnInfo[0].m_Type = bossType;
 
       for (int i = 0; i < time - 1; ++i) {
         bossIndex -= 1;
         if (bossIndex < 0) {
           bossIndex = 0;
         }
-        addTime = bossTypes[bossIndex];
+        bossType = bossTypes[bossIndex];
         m_LevelInfo.m_SpawnInfo[i + 1] = new SpawnInfo(1);
         m_LevelInfo.m_SpawnInfo[i + 1].m_EnemyCount = 1;
-        m_LevelInfo.m_SpawnInfo[i + 1].m_Type = addTime;
+        m_LevelInfo.m_SpawnInfo[i + 1].m_Type = bossType;
       }
     }
     return m_LevelInfo;
@@ -267,35 +267,35 @@ public class LevelStaticData
       if (enemyKind != 0 && UnityEngine.Random.value < 0.3f) {
         enemyKind = 0;
       }
-      int randNum = 0; // 一组怪站哪一排
+      int enemyType = 0; // 一组怪站哪一排
       if (enemyKind == 0) {
-        randNum = 18;//Y_NORMAL_0  post
+        enemyType = 18;//Y_NORMAL_0  post
       }
       else if (enemyKind == 1) {
-        randNum = 19;//Y_NORMAL_1
+        enemyType = 19;//Y_NORMAL_1
       }
       else if (enemyKind == 2) {
-        randNum = 20;//Y_NORMAL_2
+        enemyType = 20;//Y_NORMAL_2
       }
       else if (enemyKind == 3) {
-        randNum = 21;//Y_NORMAL_3
+        enemyType = 21;//Y_NORMAL_3
       }
       else if (enemyKind == 4) {
-        randNum = 22;//Y_TOP_5
+        enemyType = 22;//Y_TOP_5
       }
       else if (enemyKind == 5) {
-        randNum = 23;//Y_TOP_7
+        enemyType = 23;//Y_TOP_7
       }
       else if (enemyKind == 6) {
         if (dragonCount > 0) {
-          randNum = 18; // 怪物最多占到3排是飞龙,剩下的发生为yuanshiren
+          enemyType = 18; // 怪物最多占到3排是飞龙,剩下的发生为yuanshiren
         } else {
-          randNum = 24; // 飞龙
+          enemyType = 24; // 飞龙
           dragonCount += 1; // 计数
         }
       }
       else if (enemyKind == 7) {
-        randNum = 25; // BaoZi
+        enemyType = 25; // BaoZi
       }
       if (maxTime == -1) {
         maxTime = 0;
@@ -332,25 +332,25 @@ public class LevelStaticData
             countOffset = UnityEngine.Random.Range(-3, 1);
           }
 
-          if (Level >= 33 && randNum == 23) {
+          if (Level >= 33 && enemyType == 23) {
             groupFactor = 0.6f;
           }
 
         }
-        if (randNum == 24) {
-          randNum = 18; // 集体刷怪时不出飞龙,改变阵营为yuanshiren.
+        if (enemyType == 24) {
+          enemyType = 18; // 集体刷怪时不出飞龙,改变阵营为yuanshiren.
         }
         m_LevelInfo.m_SpawnInfo[i] = new SpawnInfo((int)(spawnPercent * groupFactor));
         m_LevelInfo.m_SpawnInfo[i].m_bSuperWave = true;
         m_LevelInfo.m_SuperWaveFlag[enemyKind] = true;
       } else {
         int enemyCount = 1; // 怪物总数
-        if (randNum == 24) {
+        if (enemyType == 24) {
           enemyCount = UnityEngine.Random.Range(1, 3); // 飞龙一次出1~2只
         }
         m_LevelInfo.m_SpawnInfo[i] = new SpawnInfo(enemyCount); // 每次生成一只怪.
       }
-      m_LevelInfo.m_SpawnInfo[i].m_Type = randNum;
+      m_LevelInfo.m_SpawnInfo[i].m_Type = enemyType;
     }
 
     int total = 0; // 清除0

@@ -5,18 +5,18 @@ public class EnemyManager : MonoBehaviour {
 	// enemy type ids
 	private static class EnemyIndex
 	{
-		public const int NORMAL = 18;
-		public const int GOU = 19;
-		public const int SHE = 20;
-		public const int YUANSHIREN = 21;
+		public const int YUANSHIREN = 18;
+		public const int BAOZI = 19;
+		public const int YEZHU = 20;
+		public const int TOUSHIYUANSHIREN1 = 21;
 		public const int FEILONG = 22;
-		public const int BEAR = 23;
-		public const int DOCTOR = 24;
-		public const int BOSS1 = 25;
-		public const int BOSS2 = 26;
-		public const int BOSS3 = 27;
-		public const int BOSS4 = 28;
-		public const int BOSS5 = 29;
+		public const int XINGXING = 23;
+		public const int TOUSHICHE1 = 24;
+		public const int YUANSHIRENBOSS1 = 25;
+		public const int YUANSHIRENBOSS2 = 26;
+		public const int YUANSHIRENBOSS3 = 27;
+		public const int YUANSHIRENBOSS4 = 28;
+		public const int YUANSHIRENBOSS5 = 29;
 	}
 
 	// Object Pool
@@ -253,19 +253,19 @@ public class EnemyManager : MonoBehaviour {
 	{
         CheckPreloadEnemy(Type);
 
-        if (Type == EnemyIndex.NORMAL)
+        if (Type == EnemyIndex.YUANSHIREN)
         {
             EnemyTypeName = "EnemyYuanshiren(Clone)";
         }
-        else if (Type == EnemyIndex.GOU)
+        else if (Type == EnemyIndex.BAOZI)
         {
             EnemyTypeName = "EnemyBaoZi(Clone)";
         }
-        else if (Type == EnemyIndex.SHE)
+        else if (Type == EnemyIndex.YEZHU)
         {
             EnemyTypeName = "EnemyYeZhu(Clone)";
         }
-        else if (Type == EnemyIndex.YUANSHIREN)
+        else if (Type == EnemyIndex.TOUSHIYUANSHIREN1)
         {
             EnemyTypeName = "EnemyTouShiYuanShiRen1(Clone)";
         }
@@ -273,31 +273,31 @@ public class EnemyManager : MonoBehaviour {
         {
             EnemyTypeName = "EnemyFeiLong(Clone)";
         }
-        else if (Type == EnemyIndex.BEAR)
+        else if (Type == EnemyIndex.XINGXING)
         {
             EnemyTypeName = "EnemyXingXing(Clone)";
         }
-        else if (Type == EnemyIndex.DOCTOR)
+        else if (Type == EnemyIndex.TOUSHICHE1)
         {
             EnemyTypeName = "EnemyTouShiChe1(Clone)";
         }
-        else if (Type == EnemyIndex.BOSS1)
+        else if (Type == EnemyIndex.YUANSHIRENBOSS1)
         {
             EnemyTypeName = "EnemyYuanshirenBoss1(Clone)";
         }
-        else if (Type == EnemyIndex.BOSS2)
+        else if (Type == EnemyIndex.YUANSHIRENBOSS2)
         {
             EnemyTypeName = "EnemyYuanshirenBoss2(Clone)";
         }
-        else if (Type == EnemyIndex.BOSS3)
+        else if (Type == EnemyIndex.YUANSHIRENBOSS3)
         {
             EnemyTypeName = "EnemyYuanshirenBoss3(Clone)";
         }
-        else if (Type == EnemyIndex.BOSS4)
+        else if (Type == EnemyIndex.YUANSHIRENBOSS4)
         {
             EnemyTypeName = "EnemyYuanshirenBoss4(Clone)";
         }
-        else if (Type == EnemyIndex.BOSS5)
+        else if (Type == EnemyIndex.YUANSHIRENBOSS5)
         {
             EnemyTypeName = "EnemyYuanshirenBoss5(Clone)";
         }
@@ -504,19 +504,19 @@ public class EnemyManager : MonoBehaviour {
                 bool copy = false;
                 for (int j = 0; j < m_DeadEnemy.Count; j++)
                 {
-                    if (EnemyType == EnemyIndex.NORMAL)
+                    if (EnemyType == EnemyIndex.YUANSHIREN)
                     {
                         EnemyTypeName = "EnemyYuanshiren(Clone)";
                     }
-                    else if (EnemyType == EnemyIndex.GOU)
+                    else if (EnemyType == EnemyIndex.BAOZI)
                     {
                         EnemyTypeName = "EnemyBaoZi(Clone)";
                     }
-                    else if (EnemyType == EnemyIndex.SHE)
+                    else if (EnemyType == EnemyIndex.YEZHU)
                     {
                         EnemyTypeName = "EnemyYeZhu(Clone)";
                     }
-                    else if (EnemyType == EnemyIndex.YUANSHIREN)
+                    else if (EnemyType == EnemyIndex.TOUSHIYUANSHIREN1)
                     {
                         EnemyTypeName = "EnemyTouShiYuanShiRen1(Clone)";
                     }
@@ -524,31 +524,31 @@ public class EnemyManager : MonoBehaviour {
                     {
                         EnemyTypeName = "EnemyFeiLong(Clone)";
                     }
-                    else if (EnemyType == EnemyIndex.BEAR)
+                    else if (EnemyType == EnemyIndex.XINGXING)
                     {
                         EnemyTypeName = "EnemyXingXing(Clone)";
                     }
-                    else if (EnemyType == EnemyIndex.DOCTOR)
+                    else if (EnemyType == EnemyIndex.TOUSHICHE1)
                     {
                         EnemyTypeName = "EnemyTouShiChe1(Clone)";
                     }
-                    else if (EnemyType == EnemyIndex.BOSS1)
+                    else if (EnemyType == EnemyIndex.YUANSHIRENBOSS1)
                     {
                         EnemyTypeName = "EnemyYuanshirenBoss1(Clone)";
                     }
-                    else if (EnemyType == EnemyIndex.BOSS2)
+                    else if (EnemyType == EnemyIndex.YUANSHIRENBOSS2)
                     {
                         EnemyTypeName = "EnemyYuanshirenBoss2(Clone)";
                     }
-                    else if (EnemyType == EnemyIndex.BOSS3)
+                    else if (EnemyType == EnemyIndex.YUANSHIRENBOSS3)
                     {
                         EnemyTypeName = "EnemyYuanshirenBoss3(Clone)";
                     }
-                    else if (EnemyType == EnemyIndex.BOSS4)
+                    else if (EnemyType == EnemyIndex.YUANSHIRENBOSS4)
                     {
                         EnemyTypeName = "EnemyYuanshirenBoss4(Clone)";
                     }
-                    else if (EnemyType == EnemyIndex.BOSS5)
+                    else if (EnemyType == EnemyIndex.YUANSHIRENBOSS5)
                     {
                         EnemyTypeName = "EnemyYuanshirenBoss5(Clone)";
                     }
@@ -570,7 +570,7 @@ public class EnemyManager : MonoBehaviour {
                 if (!copy)
                 {
                     int index = 0;
-                    index = EnemyType - EnemyIndex.NORMAL;
+                    index = EnemyType - EnemyIndex.YUANSHIREN;
                     GameObject temp = (GameObject)Instantiate(this.EnemyData[index], new Vector3(-1000, -1000, 0), Quaternion.identity);
                     temp.SendMessage("SetWait");
                     m_PreloadEnemy.Add(temp);
@@ -579,7 +579,7 @@ public class EnemyManager : MonoBehaviour {
             else
             {
                 int index = 0;
-                index = EnemyType - EnemyIndex.NORMAL;
+                index = EnemyType - EnemyIndex.YUANSHIREN;
                 GameObject temp = (GameObject)Instantiate(this.EnemyData[index], new Vector3(-1000, -1000, 0), Quaternion.identity);
                 temp.SendMessage("SetWait");
                 m_PreloadEnemy.Add(temp);
@@ -603,19 +603,19 @@ public class EnemyManager : MonoBehaviour {
         int index = 0;
         for (int i = 0; i < m_PreloadEnemy.Count; ++i)
         {
-            if (enemyIndex == EnemyIndex.NORMAL)
+            if (enemyIndex == EnemyIndex.YUANSHIREN)
             {
                 EnemyTypeName = "EnemyYuanshiren(Clone)";
             }
-            else if (enemyIndex == EnemyIndex.GOU)
+            else if (enemyIndex == EnemyIndex.BAOZI)
             {
                 EnemyTypeName = "EnemyBaoZi(Clone)";
             }
-            else if (enemyIndex == EnemyIndex.SHE)
+            else if (enemyIndex == EnemyIndex.YEZHU)
             {
                 EnemyTypeName = "EnemyYeZhu(Clone)";
             }
-            else if (enemyIndex == EnemyIndex.YUANSHIREN)
+            else if (enemyIndex == EnemyIndex.TOUSHIYUANSHIREN1)
             {
                 EnemyTypeName = "EnemyTouShiYuanShiRen1(Clone)";
             }
@@ -623,31 +623,31 @@ public class EnemyManager : MonoBehaviour {
             {
                 EnemyTypeName = "EnemyFeiLong(Clone)";
             }
-            else if (enemyIndex == EnemyIndex.BEAR)
+            else if (enemyIndex == EnemyIndex.XINGXING)
             {
                 EnemyTypeName = "EnemyXingXing(Clone)";
             }
-            else if (enemyIndex == EnemyIndex.DOCTOR)
+            else if (enemyIndex == EnemyIndex.TOUSHICHE1)
             {
                 EnemyTypeName = "EnemyTouShiChe1(Clone)";
             }
-            else if (enemyIndex == EnemyIndex.BOSS1)
+            else if (enemyIndex == EnemyIndex.YUANSHIRENBOSS1)
             {
                 EnemyTypeName = "EnemyYuanshirenBoss1(Clone)";
             }
-            else if (enemyIndex == EnemyIndex.BOSS2)
+            else if (enemyIndex == EnemyIndex.YUANSHIRENBOSS2)
             {
                 EnemyTypeName = "EnemyYuanshirenBoss2(Clone)";
             }
-            else if (enemyIndex == EnemyIndex.BOSS3)
+            else if (enemyIndex == EnemyIndex.YUANSHIRENBOSS3)
             {
                 EnemyTypeName = "EnemyYuanshirenBoss3(Clone)";
             }
-            else if (enemyIndex == EnemyIndex.BOSS4)
+            else if (enemyIndex == EnemyIndex.YUANSHIRENBOSS4)
             {
                 EnemyTypeName = "EnemyYuanshirenBoss4(Clone)";
             }
-            else if (enemyIndex == EnemyIndex.BOSS5)
+            else if (enemyIndex == EnemyIndex.YUANSHIRENBOSS5)
             {
                 EnemyTypeName = "EnemyYuanshirenBoss5(Clone)";
             }

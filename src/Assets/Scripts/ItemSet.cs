@@ -559,7 +559,7 @@ public class Mana_01: TalentBase
 	public int MaxLevel;
 
 	
-	int [] m_Requires = new int[10];
+	int [] m_Requires = new int[MAXLEVEL];
 	
 	public  Mana_01()
 	{
@@ -616,7 +616,7 @@ public class Fire_01: TalentBase
 	public int MaxLevel;
 
 	
-	int [] m_Requires = new int[10];
+	int [] m_Requires = new int[MAXLEVEL];
 	public  Fire_01()
 	{
 		MaxLevel = MAXLEVEL ;
@@ -688,7 +688,7 @@ public class Fire_02: TalentBase
 	public int MaxLevel;
 
 	
-	int [] m_Requires = new int[10];
+	int [] m_Requires = new int[MAXLEVEL];
 	public  Fire_02()
 	{
 		MaxLevel = MAXLEVEL ;
@@ -761,7 +761,7 @@ public class Fire_03: TalentBase
 	public int MaxLevel;
 
 	
-	int [] m_Requires = new int[10];
+	int [] m_Requires = new int[MAXLEVEL];
 	public  Fire_03()
 	{
 		MaxLevel = MAXLEVEL ;
@@ -837,7 +837,7 @@ public class Ice_01: TalentBase
 	public int MaxLevel;
 
 	
-	int [] m_Requires = new int[10];
+	int [] m_Requires = new int[MAXLEVEL];
 	public  Ice_01()
 	{
 		MaxLevel = MAXLEVEL ;
@@ -910,7 +910,7 @@ public class Ice_02: TalentBase
 	public int MaxLevel;
 
 	
-	int [] m_Requires = new int[10];
+	int [] m_Requires = new int[MAXLEVEL];
 	public  Ice_02()
 	{
 		MaxLevel = MAXLEVEL ;
@@ -984,7 +984,7 @@ public class Ice_03: TalentBase
 	public int MaxLevel;
 
 	
-	int [] m_Requires = new int[10];
+	int [] m_Requires = new int[MAXLEVEL];
 	public  Ice_03()
 	{
 		MaxLevel = MAXLEVEL ;
@@ -1056,7 +1056,7 @@ public class Thunder_01: TalentBase
 	public int MaxLevel;
 
 	
-	int [] m_Requires = new int[10];
+	int [] m_Requires = new int[MAXLEVEL];
 	public  Thunder_01()
 	{
 		MaxLevel = MAXLEVEL ;
@@ -1128,7 +1128,7 @@ public class Thunder_02: TalentBase
 	public int MaxLevel;
 
 	
-	int [] m_Requires = new int[10];
+	int [] m_Requires = new int[MAXLEVEL];
 	public  Thunder_02()
 	{
 		MaxLevel = MAXLEVEL ;
@@ -1200,7 +1200,7 @@ public class Thunder_03: TalentBase
 	public int MaxLevel;
 
 	
-	int [] m_Requires = new int[10];
+	int [] m_Requires = new int[MAXLEVEL];
 	
 	public  Thunder_03()
 	{
