@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System;
 using UnityEngine;
 
@@ -236,10 +235,6 @@ public class LevelStaticData
     m_LevelInfo = new LevelLogicInfo(spawnNumber);
     m_LevelInfo.m_BossLevel = false;
     m_LevelInfo.m_LevelID = 1;
-    List<int> list = new List<int>(); // 新建一个动态数组,add一个int型变量0.
-    list.Add(0);
-    List<int> list2 = new List<int>(); // 新建一个动态数组,add一个int型变量0.
-    list2.Add(0);
     int spawnCounter = 0; // 记录出生时间（0~4）
 
     for (int i = 0; i < spawnNumber; ++i) {
@@ -379,12 +374,6 @@ public class LevelStaticData
     m_LevelInfo.m_BossLevel = false;
     m_LevelInfo.m_LevelID = 1;
 
-
-    List<int> list = new List<int>();
-    list.Add(0);
-
-    List<int> list2 = new List<int>();
-    list2.Add(0);
 
     int counter = 0;
     int iRandX = 18;
