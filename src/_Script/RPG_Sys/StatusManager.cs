@@ -115,7 +115,7 @@ public class StatusManager : MonoBehaviour {
 		GameRunningData.m_pIns.g_CurrentEXP		= PlayerPrefs.GetInt("CurrentEXP");
 		
 		int CurrentLevel	= GameRunningData.m_pIns.g_PlayerLevel;
-		float CurrentValue	= (float)GameRunningData.m_pIns.g_CurrentEXP;	
+		float CurrentValue	= GameRunningData.m_pIns.g_CurrentEXP;	
 		float BarMaxValue	= GameRunningData.m_pIns.NextLevelEXP(CurrentLevel);
 		
 		m_EXP.Value			= CurrentValue / BarMaxValue;
