@@ -590,7 +590,8 @@ public class Talent_PowerShot	:	TalentBase
 		{
 			m_value[i] += m_value[i-1] + 1;
 
-			m_RealValue[i] += m_RealValue[i-1] + 0.05f;
+			if( i > 1 )
+				m_RealValue[i] = m_RealValue[i-1] + 0.05f;
 		}
 
 	}

@@ -489,7 +489,7 @@ public class TalentManager : MonoBehaviour {
                         if (m_WeaponList[nSeleted].m_GemsRequires > 0)
                         {
                             GemsIcon.active = true;
-                            WeaponCoinssNumber.Text = m_WeaponList[nSeleted].m_GemsRequires + string.Empty;
+                            WeaponGemsNumber.Text = m_WeaponList[nSeleted].m_GemsRequires + string.Empty;
                         }
                         else
                         {
@@ -690,6 +690,7 @@ public class TalentManager : MonoBehaviour {
         CoinsIcon.active = false;
 
         Btn_Upgrade.SetActiveRecursively(false);
+        CurrentAndNext.SetActiveRecursively(true);
         MagicEquip.active = false;
 
         for (int i = 0; i < Classify_03.Length; ++i)
@@ -1294,6 +1295,7 @@ public class TalentManager : MonoBehaviour {
         int nEquipedIndex = PlayerPrefs.GetInt("CurrentEquip");
 
         Btn_Upgrade.SetActiveRecursively(false);
+        CurrentAndNext.SetActiveRecursively(true);
 
         if (nSeleted >= 0 && nTab == 0)
         {
@@ -1940,8 +1942,14 @@ public class TalentManager : MonoBehaviour {
                 {
                     PlayerPrefs.SetInt("MoneyEarned", PlayerPrefs.GetInt("MoneyEarned") + m_TalentStrikeShot.Require());
                     PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - m_TalentStrikeShot.Require());
+                    GameRunningData.m_pIns.m_GlobleCoins = PlayerPrefs.GetInt("Coins");
                     m_TalentStrikeShot.m_level++;
                     SoundController.m_pIns.PlaySoundByName("Buy");
+
+                    bPurchaseSuccess = true;
+
+                    purchaseType = "StrikeShot";
+                    upgradeLevel = m_TalentStrikeShot.m_level;
                 }
                 else
                 {
@@ -2395,12 +2403,12 @@ public class TalentManager : MonoBehaviour {
     {
         if (bConfirming)
         {
-            TeachTalentUI();
             return;
         }
 
         if (GameRunningData.m_pIns.g_TeachStep_Talent > 0 && nSeleted != 0)
         {
+            TeachTalentUI();
             return;
         }
 
@@ -2413,12 +2421,12 @@ public class TalentManager : MonoBehaviour {
     {
         if (bConfirming)
         {
-            TeachTalentUI();
             return;
         }
 
         if (GameRunningData.m_pIns.g_TeachStep_Talent > 0 && nSeleted != 0)
         {
+            TeachTalentUI();
             return;
         }
 
@@ -3150,6 +3158,10 @@ public class TalentManager : MonoBehaviour {
 
     void Invoke_Weapon_01()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         nSeleted = 1;
         ProcessLogic();
@@ -3157,42 +3169,70 @@ public class TalentManager : MonoBehaviour {
 
     void Invoke_Weapon_02()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         nSeleted = 2;
         ProcessLogic();
     }
     void Invoke_Weapon_03()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         nSeleted = 3;
         ProcessLogic();
     }
     void Invoke_Weapon_04()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         nSeleted = 4;
         ProcessLogic();
     }
     void Invoke_Weapon_05()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         nSeleted = 5;
         ProcessLogic();
     }
     void Invoke_Weapon_06()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         nSeleted = 6;
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         ProcessLogic();
     }
     void Invoke_Weapon_07()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         nSeleted = 7;
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         ProcessLogic();
     }
     void Invoke_Weapon_08()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         nSeleted = 8;
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         ProcessLogic();
@@ -3200,6 +3240,10 @@ public class TalentManager : MonoBehaviour {
 
     void Invoke_Weapon_09()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         nSeleted = 9;
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         ProcessLogic();
@@ -3207,6 +3251,10 @@ public class TalentManager : MonoBehaviour {
 
     void Invoke_Weapon_10()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         nSeleted = 10;
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         ProcessLogic();
@@ -3214,6 +3262,10 @@ public class TalentManager : MonoBehaviour {
 
     void Invoke_Weapon_11()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         nSeleted = 11;
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         ProcessLogic();
@@ -3221,6 +3273,10 @@ public class TalentManager : MonoBehaviour {
 
     void Invoke_Weapon_12()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         nSeleted = 12;
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         ProcessLogic();
@@ -3228,6 +3284,10 @@ public class TalentManager : MonoBehaviour {
 
     void Invoke_Weapon_13()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         nSeleted = 13;
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         ProcessLogic();
@@ -3235,6 +3295,10 @@ public class TalentManager : MonoBehaviour {
 
     void Invoke_Weapon_14()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         nSeleted = 14;
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         ProcessLogic();
@@ -3242,6 +3306,10 @@ public class TalentManager : MonoBehaviour {
 
     void Invoke_Weapon_15()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         nSeleted = 15;
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         ProcessLogic();
@@ -3249,6 +3317,10 @@ public class TalentManager : MonoBehaviour {
 
     void Invoke_Weapon_16()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         nSeleted = 16;
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         ProcessLogic();
@@ -3256,6 +3328,10 @@ public class TalentManager : MonoBehaviour {
 
     void Invoke_Weapon_17()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         nSeleted = 17;
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         ProcessLogic();
@@ -3263,6 +3339,10 @@ public class TalentManager : MonoBehaviour {
 
     void Invoke_Weapon_18()
     {
+        if (bConfirming)
+        {
+            return;
+        }
         nSeleted = 18;
         SoundController.m_pIns.PlaySoundByName("Button_Menu");
         ProcessLogic();

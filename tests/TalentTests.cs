@@ -28,7 +28,10 @@ namespace Tests
 		public void ATalentBoughtWithCoinsMakesTheNextStagesArrowsHitHarder()
 		{
 			OpenTalent(("Coins", 700));
+			Game.Press("TalentManager", "Table_01_PowerShot");
+			Assert.False(Shows("CurrentAndNext"));
 			Game.Press("TalentManager", "Table_01_Strength");
+			Assert.True(Shows("CurrentAndNext"));
 			Assert.Equal("500", Text("CostCoinsNumber"));
 			Game.Press("TalentManager", "UpgradeButton");
 			Assert.Equal(200, Pref("Coins"));
@@ -45,13 +48,36 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AStrikeShotUpgradeIsLoggedAsTheOthersAre()
+		{
+			OpenTalent(("Coins", 5000), ("Talent_02_Agility_Level", 5));
+			System.Collections.Generic.List<string> log = new System.Collections.Generic.List<string>();
+			System.Action<string> write = Engine.Log;
+			Engine.Log = line => { log.Add(line); write(line); };
+			Game.Press("TalentManager", "Table_01_StrikeShot");
+			Game.Press("TalentManager", "UpgradeButton");
+			Engine.Log = write;
+			Assert.Equal(1, Pref("Talent_06_StrikeShot_Level"));
+			Assert.Contains("Flurry event UpgradeTalent Talent_TalentLv_Stage=StrikeShot_1_1", log);
+		}
+
+		[Fact]
+		public void TheBashTalentsFirstLevelKnocksBackForATenthOfASecond()
+		{
+			OpenTalent(("Talent_03_PowerShot_Level", 1));
+			Assert.Equal(0.1f, GameRunningData.m_pIns.JiTuiTime, 4);
+		}
+
+		[Fact]
 		public void TooFewCoinsAskAndYesOpensTheShop()
 		{
 			OpenTalent(("Coins", 100));
-			Game.Press("TalentManager", "Table_01_Strength");
+			Game.Press("TalentManager", "Table_01_Agility");
 			Game.Press("TalentManager", "UpgradeButton");
-			Assert.Equal(1, Pref("Talent_01_Strength_Level"));
+			Assert.Equal(1, Pref("Talent_02_Agility_Level"));
 			Assert.True(Shows("ConfrimUI"));
+			Game.Press("TalentManager", "Table_01_FatalBlow");
+			Assert.Equal("Agility", Text("Tittle"));
 			Game.Press("TalentManager", "Invoke_No");
 			Assert.False(Shows("ConfrimUI"));
 			Game.Press("TalentManager", "UpgradeButton");
@@ -91,6 +117,24 @@ namespace Tests
 			Game.Press("UIController", "TalentPlay");
 			Game.Frames(3);
 			Assert.NotNull(GameObject.Find("Bow_02(Clone)"));
+		}
+
+		[Fact]
+		public void ABowShowsItsPriceAndATapWhileAskingForCoinsChangesNoChoice()
+		{
+			OpenTalent(("Coins", 1000), ("PlayerLevel", 30));
+			Game.Press("TalentManager", "ShowTab_02");
+			Game.Press("TalentManager", "Invoke_Weapon_03");
+			Assert.Equal("5", Text("WeaponGemsNumber"));
+			Assert.Equal("", Text("WeaponCoinssNumber"));
+			Game.Press("TalentManager", "Invoke_Weapon_05");
+			Game.Press("TalentManager", "Invoke_BuyWeapon");
+			Assert.True(Shows("ConfrimUI"));
+			Game.Press("TalentManager", "Invoke_Weapon_02");
+			Game.Press("TalentManager", "Invoke_No");
+			Game.Press("TalentManager", "Invoke_BuyWeapon");
+			Assert.Equal(0, Pref("Weapon_02_Level"));
+			Assert.Equal(1000, Pref("Coins"));
 		}
 
 		[Fact]
