@@ -24,7 +24,7 @@ public class EnemyBaoZi : EnemyBase
 		{
             tempParam += 20;
 		}
-        m_BaseHP = (int)((GameRunningData.m_pIns.m_CurrentStage - 1 - 6) * m_HPAddRate) + EnemyData.BaseHP_BaoZi;
+        m_BaseHP = (int)((GameRunningData.m_pIns.m_CurrentStage - 1 - 6) * m_HPAddRate) + tempParam;
 
 		m_WaitingTime = 3;
 		m_AttackDistance =0;

@@ -304,6 +304,7 @@ public class LevelStaticData
         } // 飞龙总排数最多为3,取消占位置黑不能走动.
         spawnCounter = 0; // clean0
         float groupFactor = 1f;
+        int countOffset = 0;
         if (Level == 1) {
           spawnPercent = UnityEngine.Random.Range(2, 3);
         } else if (Level == 2 || Level == 3) {
@@ -313,7 +314,7 @@ public class LevelStaticData
         } else {
 
           float randomValue = UnityEngine.Random.value;
-          int countOffset = UnityEngine.Random.Range(0, 2);
+          countOffset = UnityEngine.Random.Range(0, 2);
           if (Level >= 25) {
             countOffset = UnityEngine.Random.Range(-1, 2);
           }
@@ -335,7 +336,7 @@ public class LevelStaticData
         if (enemyType == 24) {
           enemyType = 18; // 集体刷怪时不出飞龙,改变阵营为yuanshiren.
         }
-        m_LevelInfo.m_SpawnInfo[i] = new SpawnInfo((int)(spawnPercent * groupFactor));
+        m_LevelInfo.m_SpawnInfo[i] = new SpawnInfo((int)(spawnPercent * groupFactor) + countOffset);
         m_LevelInfo.m_SpawnInfo[i].m_bSuperWave = true;
         m_LevelInfo.m_SuperWaveFlag[enemyKind] = true;
       } else {

@@ -305,6 +305,7 @@ public class ResultManager : MonoBehaviour {
 			
 			if(EXP_ADD_Counter == EXP_AddRate)
 			{
+				EXP_ADD_Counter = 0;
 				GameRunningData.m_pIns.g_CurrentEXP ++;
 				addedEXP++;
 				

@@ -13,6 +13,9 @@ namespace Tests
 			EnterStage(1);
 			Defend(150);
 			Assert.Equal("Result", Game.Level);
+			int exp = GameRunningData.m_pIns.g_CurrentEXP;
+			Game.Frames(4);
+			Assert.Equal(exp + 2, GameRunningData.m_pIns.g_CurrentEXP);
 			Assert.Equal("victory", Text("Result"));
 			Assert.Equal(2, Pref("Level"));
 			Assert.True(Pref("Coins") > 150);
@@ -84,7 +87,17 @@ namespace Tests
 			SpawnInfo[] groups = info.m_SpawnInfo.Where(s => s.m_bSuperWave).ToArray();
 			int size = (int)(2.5f + 45 * 0.15f);
 			Assert.True(groups.Count(s => s.m_Type == 23) > 1);
-			Assert.All(groups, s => Assert.Equal(s.m_Type == 23 ? (int)(size * 0.6f) : size, s.m_EnemyCount));
+			Assert.All(groups, s => Assert.InRange(s.m_EnemyCount - (s.m_Type == 23 ? (int)(size * 0.6f) : size), -2, 0));
+			Assert.Contains(groups, s => s.m_Type != 23 && s.m_EnemyCount < size);
+		}
+
+		[Fact]
+		public void FromStage8TheBaoZiHasTheStageBonusHP()
+		{
+			EnterStage(8);
+			for (int i = 0; i < 60 && GameObject.Find("EnemyBaoZi(Clone)") == null; i++) Game.Wait(1);
+			EnemyBase baoZi = GameObject.Find("EnemyBaoZi(Clone)").GetComponent<EnemyBase>();
+			Assert.Equal((int)(((int)baoZi.m_HPAddRate + EnemyData.BaseHP_BaoZi + 20) * 0.35f), baoZi.m_BaseHP);
 		}
 
 		[Fact]

@@ -19,6 +19,10 @@ namespace Tests
 			int killed = GameRunningData.m_pIns.m_Killed;
 			GameObject target = GameObject.FindGameObjectsWithTag("Enemy")[0];
 			Cast("InvokeSkill_01", target.transform.position.x, target.transform.position.y);
+			Transform fireBall = GameObject.Find("EffectFireBall(Clone)").transform;
+			Vector3 from = fireBall.position;
+			Game.Frames(1);
+			Assert.InRange(Vector3.Angle(fireBall.rotation * Vector3.up, fireBall.position - from), 0f, 1f);
 			Game.Wait(2);
 			Assert.True(GameRunningData.m_pIns.m_Killed > killed);
 			Assert.InRange(TheFence.m_MP, TheFence.m_BaseMP - 30, TheFence.m_BaseMP - 25);
@@ -192,6 +196,12 @@ namespace Tests
 			Assert.Equal(3f, Time.timeScale);
 			Game.Key("`");
 			Assert.Equal(0.5f, Time.timeScale);
+			for (int i = 0; i < 30; i++)
+			{
+				Game.Key("2");
+				Assert.Equal(2f, Time.timeScale);
+				Game.Key("`");
+			}
 		}
 
 		[Fact]

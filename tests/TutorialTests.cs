@@ -198,7 +198,7 @@ namespace Tests
 			for (int i = 0; i < 100 && Game.Level == "Battle"; i++) Defend(5);
 			Assert.Equal("Result", Game.Level);
 			Assert.Equal("victory", Text("Result"));
-			for (int i = 0; i < 120 && Game.Level == "Result"; i++) Game.Wait(0.5f);
+			for (int i = 0; i < 240 && Game.Level == "Result"; i++) Game.Wait(0.5f);
 			Game.Frames(3);
 			Assert.Equal("MainMenu", Game.Level);
 			Assert.Equal(17, Step);

@@ -663,8 +663,8 @@ public class SkillManager : UnityEngine.MonoBehaviour
 		EffectFireBall.transform.position		= FireBallStartPosition;
 		
 		UnityEngine.Vector3 FireBallPosition 		= new UnityEngine.Vector3(
-			EffectFireBall.transform.position.x-TemporaryPosition.x, 
-			EffectFireBall.transform.position.y-TemporaryPosition.y, 
+			-TemporaryPosition.x, 
+			-TemporaryPosition.y, 
 			0.0f);
 				
 		float rotateAngle							= 

@@ -11,6 +11,7 @@ public class TimeScale : MonoBehaviour {
 	
 	float time=0;
 	int FPS=0;
+	int frames=0;
 	
 
 	
@@ -23,10 +24,11 @@ public class TimeScale : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		FPS++;
+		frames++;
 		if (Time.realtimeSinceStartup - time >1){
 			time = Time.realtimeSinceStartup;
-			FPS = 0;
+			FPS = frames;
+			frames = 0;
 		}
 		if ( !bDebug ) return;
 
