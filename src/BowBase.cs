@@ -352,7 +352,7 @@ public class BowBase : MonoBehaviour
 
 
     float min = 9999.9f;
-    int index = 0;
+    int index = -1;
 
     GameObject[] pObject = GameObject.FindGameObjectsWithTag("Enemy");
 
@@ -375,7 +375,7 @@ public class BowBase : MonoBehaviour
 
 
 
-    if (pObject[index] == null)
+    if (index < 0 || pObject[index] == null)
       return;
 
     // WP8获取拖动到屏幕某点的坐标

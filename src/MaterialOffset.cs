@@ -11,7 +11,7 @@ public class MaterialOffset : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		antToMoveUp += 0.0007f;
+		antToMoveUp += Speed * Time.deltaTime;
 		Vector2 antsMoving = new Vector2(-antToMoveUp / 1f, 1);
 		renderer.material.SetTextureOffset("_MainTex", antsMoving);
 	}
